@@ -1,0 +1,30 @@
+using jalriNor.Devs;
+using UnityEngine;
+
+/// <summary>
+/// Singleton set in Awake; UpdateStatus currently ignores the readiness it is given.
+/// </summary>
+public class VideoAdManager : MonoBehaviour
+{
+    public static VideoAdManager Instance;
+    // Use this for initialization
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void UpdateStatus(bool isReady)
+    {
+    }
+}
