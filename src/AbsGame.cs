@@ -148,4 +148,36 @@ public class AbsGame : ComponentSingleton<AbsGame> {
 		LastWin = false;
 	}
 
+	internal virtual void Skip() {
+		
+	}
+	
+	internal virtual void FingerMove(Vector2 screenPos, InputManager.MoveState moveState) {
+		
+	}
+
+	/// <summary>
+	/// Called once the result panel shows; the rate panel opens after the first game over only.
+	/// </summary>
+	public void GameOver() {
+		if (!GameContext.Instance.rated) {
+			GameContext.Instance.rated = true;
+			GameUI.Instance.ShowRate();
+		}
+	}
+
+	/// <summary>
+	/// What the menu asks for: levelId is 1 against the AI or 2 for two players in a classic game,
+	/// and the level's index in a challenge level.
+	/// </summary>
+	public class GameBuilder {
+		public int aiLevel;
+		public int levelId;
+
+		public GameBuilder(bool isLevel, int aiLevel, int levelId) {
+			this.aiLevel = aiLevel;
+			this.levelId = levelId;
+		}
+	}
+
 }

@@ -8,7 +8,7 @@ public class DifficultyLevelUI : AbsUI
     private List<string> listOriginName;
     public GameObject dialog;
     public UILabel lbUnlock;
-    private string[] Descrptons;
+    private string[] Descrptons = { "Rookie", "Easy", "Medium", "Hard", "Insane", "", "" };
     private void Awake()
     {
         isShowFeatureView = true;

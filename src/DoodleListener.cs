@@ -125,6 +125,10 @@ public class DoodleListener : MonoBehaviour
 
     public void OnHandle(UnityHandler.Message message)
     {
+        if (VideoAdManager.Instance != null && (message == UnityHandler.Message.VideoAdReceived || message == UnityHandler.Message.VideoFailed))
+        {
+            VideoAdManager.Instance.UpdateStatus(message == UnityHandler.Message.VideoAdReceived);
+        }
     }
 
     public void PayCallBack(int payId, string payStr)

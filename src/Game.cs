@@ -33,6 +33,7 @@ public class Game : AbsGame
     [HideInInspector]
     public Vector3 groundSize, gateSize;
 	public GameObject gate;
+	public GameObject planeShine;
 	private GameObject handleUp, handleDown;
 	private GameObject ground;
     [HideInInspector]

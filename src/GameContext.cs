@@ -373,9 +373,8 @@ public class GameContext : jalriNor.Cs.Singleton<GameContext> {
 		
 		float noParamFloat = -1234.5677f;
 		float noParamRes_Float = GetKvPref<float>(key, noParamFloat);
-		// Only a stored float more than 0.1 above the sentinel counts as present. Any other value
-		// falls through to the string probe.
-		if (noParamRes_Float - noParamFloat > .1f) {
+		// A stored float more than 0.1 away from the sentinel, above or below, counts as present.
+		if (Math.Abs(noParamRes_Float - noParamFloat) > .1f) {
 			info = this.GetType().GetMethod("GetKvPref", new Type[] { typeof(string) });
 			info = info.MakeGenericMethod(typeof(float));
 			methodInfoDict[key] = info;
@@ -436,7 +435,7 @@ public class GameContext : jalriNor.Cs.Singleton<GameContext> {
 
 		float noParamFloat = -1234.5677f;
 		float noParamRes_Float = GetKvPref<float>(key, noParamFloat);
-		if (noParamRes_Float - noParamFloat > .1f) {
+		if (Math.Abs(noParamRes_Float - noParamFloat) > .1f) {
 			methodName = "GetKvPref<float>";
 			methodNameDict[key] = methodName;
 			return methodName;
@@ -500,7 +499,7 @@ public class GameContext : jalriNor.Cs.Singleton<GameContext> {
 
 		float noParamFloat = -1234.5677f;
 		float noParamRes_Float = GetKvPref<float>(key, noParamFloat);
-		if (noParamRes_Float - noParamFloat > .1f) {
+		if (Math.Abs(noParamRes_Float - noParamFloat) > .1f) {
 			method = (k) => GetKvPref<float>(k);
 			methodDict[key] = method;
 			res = method(key);

@@ -6,6 +6,7 @@ using yX.Unity;
 using jalriNor.Excel;
 using jalriNor.Cs;
 using yX.UI;
+using jalriNor.Unity;
 
 /// <summary>
 /// Skin shop with tabs for tables (maps), paddles and pucks; Instance points to the last one

@@ -243,7 +243,7 @@ public class UIManager : MonoBehaviour
 				break;
 			case "MainBtn_3":
 				GameContext.Instance.moregameclicked = true;
-				DoodlePlatform.MoreGames();
+				AppHelper.MoreGames();
 				break;
 			case "Btn_0_Setting":
 				PushUI(pnSetting);
@@ -342,7 +342,7 @@ public class UIManager : MonoBehaviour
 				break;
 			case "Btn_Rate":
 				Back();
-				DoodlePlatform.Rate("com.example.hockey");
+				AppHelper.Rate("com.example.hockey");
 				break;
 			case "Btn_BuyCoin":
 				ShowShop("ShopButton");
@@ -508,14 +508,14 @@ public class UIManager : MonoBehaviour
 		}
 
 		AbsGame.builder = new AbsGame.GameBuilder(false, aiLevel, playerCount);
-		Loading.Load(LoadingScene.Game);
+		Loading.Load(Loading.GOTO_GAME);
 	}
 
 
 	public void LoadLevelGame(int id)
 	{
 		AbsGame.builder = new AbsGame.GameBuilder(true, 0, id);
-		Loading.Load(LoadingScene.Level);
+		Loading.Load(Loading.GOTO_LEVEL);
 		//记录玩 level 模式
 		FlurryLogger.Instance.Challenge_Play(AbsGame.builder.levelId);
 	}

@@ -2,7 +2,7 @@ using jalriNor.Devs;
 using UnityEngine;
 
 /// <summary>
-/// Singleton set in Awake; UpdateStatus currently ignores the readiness it is given.
+/// Singleton set in Awake; UpdateStatus hands the readiness on to its VideoAdButton children.
 /// </summary>
 public class VideoAdManager : MonoBehaviour
 {
@@ -26,5 +26,9 @@ public class VideoAdManager : MonoBehaviour
 
     public void UpdateStatus(bool isReady)
     {
+        foreach (VideoAdButton button in GetComponentsInChildren<VideoAdButton>())
+        {
+            button.Refresh(isReady);
+        }
     }
 }

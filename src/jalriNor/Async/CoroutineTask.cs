@@ -72,7 +72,7 @@ namespace jalriNor.Async
 		/// </summary>
 		public void Stop ()
 		{
-			// Stop does not break the loop; it only sets the flag later reported to onFinish.
+			// The loop ends at the next yield, and onFinish reports the stop.
 			this.stopped = true;
 			this.running = false;
 		}
@@ -99,7 +99,7 @@ namespace jalriNor.Async
 			if (wrapper != null) {
 				// While paused the inner enumerator is not advanced, so its work resumes exactly
 				// where it halted.
-				while (paused || wrapper.MoveNext ()) {
+				while (!stopped && (paused || wrapper.MoveNext ())) {
 					if (paused)
 						yield return null;
 					else {

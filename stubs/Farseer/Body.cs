@@ -1,0 +1,21 @@
+// Stand-in for Farseer Physics' rigid body (FarseerPhysics.Dynamics.Body, BodyType) and shape kinds
+// (FarseerPhysics.Collision.Shapes.ShapeType): plain state; FSBodyComponent moves it. No contacts.
+using Microsoft.Xna.Framework;
+
+namespace FarseerPhysics.Dynamics
+{
+	public enum BodyType { Static, Kinematic, Dynamic }
+
+	public class Body
+	{
+		public FVector2 Position { get; set; }
+		public FVector2 LinearVelocity { get; set; }
+		public bool IsSensor { get; set; }
+		public BodyType BodyType { get; set; }
+	}
+}
+
+namespace FarseerPhysics.Collision.Shapes
+{
+	public enum ShapeType { Circle, Polygon, Edge }
+}

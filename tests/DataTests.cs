@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using jalriNor.Excel;
+using Microsoft.Data.Sqlite;
+using Xunit;
+
+[CollectionDefinition("Data", DisableParallelization = true)]
+public class DataCollection { }
+
+/// <summary>
+/// The game's data: ConfigData on an empty data folder (HOCKEY_DATA, a new one per test) seeds
+/// SQLite through HockeyGenerator and the ORM; player state outlives a reopen; an old database
+/// gets the generator's upgrade SQL.
+/// </summary>
+[Collection("Data")]
+public class DataTests : IDisposable
+{
+	readonly string oldData = Environment.GetEnvironmentVariable("HOCKEY_DATA");
+	readonly string dir = Path.Combine(Path.GetTempPath(), "hockey-data-" + Guid.NewGuid().ToString("N"));
+
+	public DataTests() { Environment.SetEnvironmentVariable("HOCKEY_DATA", dir); }
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("HOCKEY_DATA", oldData);
+		SqliteConnection.ClearAllPools();
+		Directory.Delete(dir, true);
+	}
+
+	/// <summary>ConfigData's model (test.db in the data folder), with raw SQL at hand.</summary>
+	class Db : ConfigData.Model
+	{
+		public void Sql(string sql) { orm.sqliteHelper.ExecuteNonQuery(sql); }
+	}
+
+	static T Call<T>(ConfigData data, string method, params object[] args)
+	{
+		MethodInfo info = typeof(ConfigData).GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		return (T)info.Invoke(data, args);
+	}
+
+	[Fact]
+	public void FirstStartSeedsEveryTable()
+	{
+		Assert.False(File.Exists(Path.Combine(dir, "test.db")));
+		ConfigData data = new ConfigData();
+		Assert.True(File.Exists(Path.Combine(dir, "test.db")));
+		Assert.Equal(6, Call<List<CashShop>>(data, "GetCashShopList").Count);
+		Assert.Equal(7, Call<List<DaliyReward>>(data, "GetDailyList").Count);
+		List<ItemShop> items = Call<List<ItemShop>>(data, "GetDartShopList");
+		Assert.Equal(29, items.Count);
+		Assert.Equal("puck_04", items[0].id);
+		Assert.True(items[0].got && items[0].display);
+		Assert.False(items[17].display || items[17].got);
+		List<LevelConfig> levels = data.GetLevelList();
+		Assert.Equal(54, levels.Count);
+		for (int i = 0; i < levels.Count; i++) {
+			Assert.Equal(i + 1, levels[i].num);
+		}
+		Assert.Equal("level_17", levels[5].id);
+		Assert.True(levels[0].unlocked);
+		Assert.False(levels[1].unlocked);
+		Assert.Equal("Scene_02_desktop", data.GetGroupMap("map_02").desktop);
+		Assert.NotNull(data.GetGroupMap("map_01"));
+		Assert.NotNull(data.GetGroupMap("map_03"));
+	}
+
+	[Fact]
+	public void BoughtItemsAndLevelProgressSurviveAReopen()
+	{
+		ConfigData data = new ConfigData();
+		data.GotItem("puck_03");
+		LevelConfig level = data.GetLevelList()[2];
+		level.unlocked = true;
+		level.stars = 2;
+		Call<object>(data, "UpdateLevel", level);
+
+		ConfigData.Model model = new ConfigData.Model();
+		ItemShop item = model.SelectAll<ItemShop>().Find(i => i.id == "puck_03");
+		Assert.True(item.got && item.display);
+		List<LevelConfig> levels = model.SelectAll<LevelConfig>();
+		Assert.Equal(3, levels[2].num);
+		Assert.True(levels[2].unlocked);
+		Assert.Equal(2, levels[2].stars);
+		Assert.False(levels[3].unlocked);
+		Assert.True(new ConfigData().HasItem("puck_03"));
+	}
+
+	[Fact]
+	public void VersionThreeDatabaseGetsTheUpgrade()
+	{
+		new Db().Sql(
+			"UPDATE DbInfo SET value='3';" +
+			"UPDATE ItemShop SET price=7, got='True' WHERE id='puck_01';" +
+			"UPDATE LevelConfig SET reward=1, unlocked='True', stars=3 WHERE num=2;" +
+			"DELETE FROM CashShop WHERE id='Cash_03';");
+
+		ConfigData.Model model = new ConfigData.Model();
+		ItemShop item = model.SelectAll<ItemShop>().Find(i => i.id == "puck_01");
+		Assert.Equal(1500, item.price);
+		Assert.True(item.got);
+		LevelConfig level = model.SelectAll<LevelConfig>()[1];
+		Assert.Equal(500, level.reward);
+		Assert.True(level.unlocked);
+		Assert.Equal(0, level.stars);
+		Assert.Contains(model.SelectAll<CashShop>(), c => c.id == "Cash_03" && c.num == 30000);
+		Assert.Equal("4", model.SelectAll<DbInfo>()[0].value);
+	}
+}
