@@ -6,15 +6,16 @@ using jalriNor.Excel;
 using Microsoft.Data.Sqlite;
 using Xunit;
 
-[CollectionDefinition("Data", DisableParallelization = true)]
-public class DataCollection { }
+/// <summary>Tests that run the game's code in this process share its static state: one at a time.</summary>
+[CollectionDefinition("InProcess", DisableParallelization = true)]
+public class InProcessCollection { }
 
 /// <summary>
 /// The game's data: ConfigData on an empty data folder (HOCKEY_DATA, a new one per test) seeds
 /// SQLite through HockeyGenerator and the ORM; player state outlives a reopen; an old database
 /// gets the generator's upgrade SQL.
 /// </summary>
-[Collection("Data")]
+[Collection("InProcess")]
 public class DataTests : IDisposable
 {
 	readonly string oldData = Environment.GetEnvironmentVariable("HOCKEY_DATA");

@@ -63,6 +63,24 @@ public static class PrefabBuilder
 				Wall(go, "Wall_Down", new Vector3(0, -6.5f, 0), new Vector3(6.8f, 0.2f, 1));
 			});
 		}
+		// The levels' obstacles, Obstacle_B_N as the level rows name them (16, 10, 12 and 12 for
+		// B = 1 to 4). Their art is missing, so each is the same placeholder layout of what
+		// LevelGame and ObstacleManager read: two blocks on the centre line and a speed-up pad,
+		// which lies on the serve spot (0, -2.5) for odd B and mirrored in the AI's half for even B.
+		int[] obstacles = { 16, 10, 12, 12 };
+		for (int b = 1; b <= 4; b++)
+		{
+			float padY = b % 2 == 1 ? -2 : 2;
+			for (int n = 1; n <= obstacles[b - 1]; n++)
+			{
+				Resources.Register("Prefabs/Obstacles/Obstacle_" + b + "_" + n, go =>
+				{
+					SceneBuilder.Node("Block_Left", go).transform.localPosition = new Vector3(-1.8f, 0, 0);
+					SceneBuilder.Node("Block_Right", go).transform.localPosition = new Vector3(1.8f, 0, 0);
+					SceneBuilder.Node<SpeedUpObject>("SpeedUp", go).transform.localPosition = new Vector3(0, padY, 0);
+				});
+			}
+		}
 	}
 
 	static void Wall(GameObject border, string name, Vector3 position, Vector3 size)
