@@ -179,14 +179,18 @@ public static class SceneBuilder
 		Item item = go.AddComponent<Item>();
 		item.imIcon = Sprite("Icon", go, "");
 		item.imMapSelect = Sprite("Selected", go, "selected");
-		item.btnBuy = Button("BuyItem", go);
-		item.imCoin = Sprite("Coin", item.btnBuy, "coin").gameObject;
-		item.lbPrice = Node<UILabel>("Lb_Price", item.btnBuy);
 		if (isMap)
 		{
+			// Every table is free or a daily reward: a table row has no buy button.
 			Node<UITexture>("Preview", go);
 			item.map2Label = Node<UILabel>("Lb_Map2", go);
 			item.map2Label.text = "Daily reward of day 7";
+		}
+		else
+		{
+			item.btnBuy = Button("BuyItem", go);
+			item.imCoin = Sprite("Coin", item.btnBuy, "coin").gameObject;
+			item.lbPrice = Node<UILabel>("Lb_Price", item.btnBuy);
 		}
 		return item;
 	}
@@ -230,14 +234,16 @@ public static class SceneBuilder
 		for (int i = 0; i < 7; i++)
 		{
 			GameObject day = Button("Daliy_" + i, daily.gameObject);
-			Sprite("Icon", day, i == 1 ? "paddle_01" : i == 6 ? "map_02" : "coin");
+			Sprite("Icon", day, "coin");
 			Sprite("Got", day, "got");
 			Node<UILabel>("Lb_Coin", day);
 			DailyItem item = day.AddComponent<DailyItem>();
 			if (i == 1 || i == 6)
 			{
+				// Days 2 and 7 show their item (picture and name) instead of the coins while it is
+				// not owned or was given in this streak.
 				Sprite("Name", day, i == 1 ? "name_paddle" : "name_map");
-				item.otherCoin = Sprite("OtherCoin", day, "coin_pile");
+				item.otherCoin = Sprite("OtherCoin", day, i == 1 ? "Scene_01_handle_v1" : "map_2");
 			}
 			daily.list.Add(item);
 		}
@@ -355,7 +361,9 @@ public static class SceneBuilder
 		// The camera looks straight down at the table, which lies in the x-z plane.
 		BuildMatchCommon(new Vector3(0, 20, 0), Quaternion.Euler(90, 0, 0), 13);
 		Camera.main.gameObject.AddComponent<CamraMove>();
-		Node<PhysicSimulate>("PhysicSimulate");
+		PhysicSimulate physics = Node<PhysicSimulate>("PhysicSimulate");
+		physics.playBackView = Node("pnReplay", physics.gameObject);
+		Node<UILabel>("Lb_Replay", physics.playBackView).text = "REPLAY";
 
 		Game game = Node<Game>("Game");
 		game.HandleInitYPercent = 0.7f;

@@ -346,7 +346,7 @@ namespace UnityEngine
 			{
 				o.destroyed = true;
 				var go = o as GameObject;
-				if (go != null) foreach (Transform t in go.transform.Tree()) foreach (Component c in t.gameObject.components) c.destroyed = t.gameObject.destroyed = true;
+				if ((object)go != null) foreach (Transform t in go.transform.Tree()) foreach (Component c in t.gameObject.components) c.destroyed = t.gameObject.destroyed = true;
 			}
 			objects.Clear();
 			behaviours.Clear();
