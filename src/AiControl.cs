@@ -46,10 +46,7 @@ public class AiControl : MonoBehaviour
 
     void Update()
     {
-        if (Time.deltaTime > 0)
-        {
-            fsm.Update();
-        }
+        fsm.Update();
     }
 
     internal void MoveTo(Vector3 pos)

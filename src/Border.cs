@@ -19,13 +19,23 @@ public class Border : MonoBehaviour
         all.Remove(this);
     }
 
-    /// <summary>The Borders of the scene (destroyed ones dropped).</summary>
-    internal static List<Border> All
+    /// <summary>
+    /// Lights the glows of the wall the puck hit: those under each Border's child of that name
+    /// (Wall_Left, Wall_Right, Wall_Up or Wall_Down).
+    /// </summary>
+    internal static void GlowWall(string wallName)
     {
-        get
+        all.RemoveAll(b => b == null);
+        foreach (Border border in all)
         {
-            all.RemoveAll(b => b == null);
-            return all;
+            Transform wall = border.transform.FindChild(wallName);
+            if (wall != null)
+            {
+                foreach (WallGlow glow in wall.GetComponentsInChildren<WallGlow>())
+                {
+                    glow.Glow();
+                }
+            }
         }
     }
 
@@ -35,13 +45,13 @@ public class Border : MonoBehaviour
     /// </summary>
     public static void Shine(int pattern)
     {
-        var lit = new HashSet<WallGlow>();
-        foreach (Border border in All)
+        all.RemoveAll(b => b == null);
+        foreach (Border border in all)
         {
             WallGlow[] glows = border.GetComponentsInChildren<WallGlow>();
             for (int i = 0; i < glows.Length; i++)
             {
-                if (((pattern >> (i % 3)) & 1) != 0 && lit.Add(glows[i]))
+                if (((pattern >> (i % 3)) & 1) != 0)
                 {
                     glows[i].Glow();
                 }

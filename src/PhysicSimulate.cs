@@ -7,8 +7,8 @@ using System.Collections.Generic;
 /// it, the side walls and the end walls beside the gates bounce it, a paddle that touches it
 /// strikes it, and a puck whose centre crosses an end line inside the gate is a goal, which pauses
 /// the simulation and calls Game.GetGoal once. Every running frame is recorded as a SnapShot; after
-/// a goal PlayBack replays the last RecordSeconds at half speed. Distances are world units on the
-/// table (x across, z along, centre at the origin), speeds units per second.
+/// a goal PlayBack replays the last RecordSeconds at half speed, with the hits' sounds. Distances
+/// are world units on the table (x across, z along, centre at the origin), speeds units per second.
 /// </summary>
 public class PhysicSimulate : MonoBehaviour
 {
@@ -20,7 +20,6 @@ public class PhysicSimulate : MonoBehaviour
     const float WallBounce = 0.9f;     // share of the speed kept off a wall
     const float HitBounce = 0.8f;      // restitution against a paddle
     const float SoundSpeed = 0.5f;     // a wall or paddle contact slower than this is silent
-    const float HitInterval = 0.15f;   // a paddle sounds at most this often (seconds)
     const float RecordSeconds = 1.5f;  // length of the replay, in match time
     const float FrameRate = 30f;       // snapshots per second of match time
     const float PlayBackSpeed = 0.5f;  // snapshots advanced per replayed frame
@@ -36,10 +35,7 @@ public class PhysicSimulate : MonoBehaviour
     private readonly List<SnapShot> shots = new List<SnapShot>();
     private float playPos;
     private int playedIndex;
-    private int hitHandle;
     private string soundName;
-    private float clock;
-    private readonly float[] lastHit = { -1, -1, -1 };
 
     void Awake()
     {
@@ -137,14 +133,20 @@ public class PhysicSimulate : MonoBehaviour
         }
         Game game = Game.Instance;
         Ball ball = game.GetBall();
-        if (ball == null || !ball.gameObject.active)
+        if (!ball.gameObject.active)
         {
             return;
         }
-        clock += dt;
-        hitHandle = 0;
         soundName = null;
         bool goal = Step(game, ball, dt);
+        if (soundName == "fx_hitwall")
+        {
+            SoundManager.Instance.HitWall();
+        }
+        else if (soundName != null)
+        {
+            SoundManager.Instance.PlayEffect(soundName, false);
+        }
         Record(game, ball);
         if (goal)
         {
@@ -182,7 +184,7 @@ public class PhysicSimulate : MonoBehaviour
 
             if (Mathf.Abs(pos.x) > halfX - r)
             {
-                Bounce(ref pos.x, ref v.x, halfX - r, pos);
+                Bounce(ref pos.x, ref v.x, halfX - r, pos.x < 0 ? "Wall_Left" : "Wall_Right");
             }
             if (Mathf.Abs(pos.x) < gateHalf)
             {
@@ -191,7 +193,7 @@ public class PhysicSimulate : MonoBehaviour
             }
             else if (Mathf.Abs(pos.z) > halfZ - r)
             {
-                Bounce(ref pos.z, ref v.z, halfZ - r, pos);
+                Bounce(ref pos.z, ref v.z, halfZ - r, pos.z < 0 ? "Wall_Down" : "Wall_Up");
             }
         }
         ball.transform.position = pos;
@@ -236,68 +238,35 @@ public class PhysicSimulate : MonoBehaviour
             v.x *= MaxSpeed / speed;
             v.z *= MaxSpeed / speed;
         }
-        hitHandle = id;
-        if (-closing > SoundSpeed && clock - lastHit[id] > HitInterval)
+        if (-closing > SoundSpeed)
         {
-            lastHit[id] = clock;
             soundName = "fx_hit" + id;
-            SoundManager.Instance.PlayEffect(soundName, false);
         }
     }
 
-    /// <summary>Keeps one coordinate of the puck within ±limit; moving outward, it bounces off that wall.</summary>
-    void Bounce(ref float p, ref float v, float limit, Vector3 at)
+    /// <summary>
+    /// Keeps one coordinate of the puck within ±limit; moving outward, it bounces off that wall,
+    /// which sounds and glows when hit hard enough.
+    /// </summary>
+    void Bounce(ref float p, ref float v, float limit, string wallName)
     {
         float wall = p < 0 ? -1 : 1;
         p = wall * limit;
         if (v * wall > 0)
         {
-            HitWall(at, v * wall);
+            if (v * wall > SoundSpeed)
+            {
+                soundName = "fx_hitwall";
+                Border.GlowWall(wallName);
+            }
             v = -v * WallBounce;
         }
-    }
-
-    /// <summary>
-    /// A wall hit with the puck at `at`: the sound, and the glow of that wall's WallGlows, those of
-    /// the borders (not the start light) that lie nearer that wall than any other.
-    /// </summary>
-    void HitWall(Vector3 at, float speed)
-    {
-        if (speed < SoundSpeed)
-        {
-            return;
-        }
-        SoundManager.Instance.HitWall();
-        soundName = "fx_hitwall";
-        Game game = Game.Instance;
-        int wall = WallOf(at, game.groundSize);
-        foreach (Border border in Border.All)
-        {
-            if (border == game.startLightBorder)
-            {
-                continue;
-            }
-            foreach (WallGlow glow in border.GetComponentsInChildren<WallGlow>())
-            {
-                if (WallOf(glow.transform.position, game.groundSize) == wall)
-                {
-                    glow.Glow();
-                }
-            }
-        }
-    }
-
-    /// <summary>0 left, 1 right, 2 lower end, 3 upper end: the wall nearest to p.</summary>
-    static int WallOf(Vector3 p, Vector3 ground)
-    {
-        float dx = ground.x / 2 - Mathf.Abs(p.x), dz = ground.z / 2 - Mathf.Abs(p.z);
-        return dx < dz ? (p.x < 0 ? 0 : 1) : (p.z < 0 ? 2 : 3);
     }
 
     void Record(Game game, Ball ball)
     {
         var shot = new SnapShot(game.GetHandle(false).transform.position, game.GetHandle(true).transform.position,
-            ball.transform.position, hitHandle);
+            ball.transform.position, 0);
         shot.soundName = soundName;
         shots.Add(shot);
         if (shots.Count > RecordSeconds * FrameRate)
@@ -306,27 +275,21 @@ public class PhysicSimulate : MonoBehaviour
         }
     }
 
-    /// <summary>One replayed frame: half a snapshot on, with the sounds of the snapshots passed.</summary>
+    /// <summary>One replayed frame: half a snapshot on, with the sound of each snapshot reached.</summary>
     void StepPlayBack()
     {
         playPos += PlayBackSpeed;
-        int last = shots.Count - 1;
-        int i = System.Math.Min((int)playPos, last);
-        for (int k = playedIndex + 1; k <= i; k++)
+        int i = (int)playPos;
+        if (i >= shots.Count - 1)
         {
-            if (shots[k].soundName != null)
-            {
-                SoundManager.Instance.PlayEffect(shots[k].soundName, false);
-            }
-        }
-        playedIndex = i;
-        if (i >= last)
-        {
-            Apply(shots[last]);
-            playBacking = false;
-            shots.Clear();
+            PlayBackOver();
             return;
         }
+        if (i != playedIndex && shots[i].soundName != null)
+        {
+            SoundManager.Instance.PlayEffect(shots[i].soundName, false);
+        }
+        playedIndex = i;
         Apply(SnapShot.Lerp(shots[i], shots[i + 1], playPos - i));
     }
 
