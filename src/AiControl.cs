@@ -27,7 +27,7 @@ public class AiControl : MonoBehaviour
 
     void Start()
     {
-        int level = AbsGame.builder != null ? AbsGame.builder.aiLevel : 0;
+        int level = AbsGame.builder.aiLevel;
         handle.maxSpeed = 6f + 5f * level;      // 6 .. 26
         reaction = 0.5f - 0.1f * level;         // 0.5 .. 0.1 s
         Game.Instance.OnStartGame += ToIdle;

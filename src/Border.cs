@@ -14,11 +14,6 @@ public class Border : MonoBehaviour
         all.Add(this);
     }
 
-    void OnDestroy()
-    {
-        all.Remove(this);
-    }
-
     /// <summary>
     /// Lights the glows of the wall the puck hit: those under each Border's child of that name
     /// (Wall_Left, Wall_Right, Wall_Up or Wall_Down).

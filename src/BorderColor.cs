@@ -13,7 +13,7 @@ public class BorderColor : MonoBehaviour
 
     public void InitColor(int aiLevel)
     {
-        Color tint = Tints[System.Math.Max(0, System.Math.Min(aiLevel, Tints.Length - 1))];
+        Color tint = Tints[aiLevel];
         foreach (WallGlow glow in GetComponentsInChildren<WallGlow>())
         {
             Material mat = glow.renderer.material;

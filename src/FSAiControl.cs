@@ -27,7 +27,7 @@ public class FSAiControl : MonoBehaviour {
 	/// aiLevel 0 to 4 gives 4.5 to 22.5 units per second and a look every 0.3 to 0.1 seconds.
 	/// </summary>
 	public void UpdateAI() {
-		float level = Mathf.Clamp(AbsGame.builder.aiLevel, 0, 4);
+		float level = AbsGame.builder.aiLevel;
 		speed = 0.1f + 0.1f * level;
 		reaction = 0.3f - 0.05f * level;
 		wait = reaction;
@@ -35,7 +35,7 @@ public class FSAiControl : MonoBehaviour {
 
 	void Update() {
 		FSBall ball = FSBall.Instance;
-		if (ball == null || !ball.gameObject.active) {
+		if (!ball.gameObject.active) {
 			return;
 		}
 		wait -= Time.deltaTime;

@@ -63,9 +63,8 @@ public class HandleBlock : MonoBehaviour
     void Update()
     {
         float dt = Time.deltaTime;
-        PhysicSimulate sim = PhysicSimulate.Instance;
         // A stopped clock or a replay (which places the paddles itself) holds the paddle.
-        if (dt <= 0 || (sim != null && sim.playBacking))
+        if (dt <= 0 || PhysicSimulate.Instance.playBacking)
         {
             velocity = Vector3.zero;
             return;

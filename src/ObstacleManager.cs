@@ -8,21 +8,13 @@ using FarseerPhysics.Collision.Shapes;
 public class ObstacleManager : MonoBehaviour {
 
 	/// <summary>
-	/// Gives each child of the obstacle a static body (and a polygon shape unless it has one).
-	/// IsSensor is left alone, so a SpeedUpObject child's body stays the sensor it makes itself.
+	/// Gives each child of the obstacle a polygon shape and a static body. IsSensor is left alone,
+	/// so a SpeedUpObject child's body stays the sensor it makes itself.
 	/// </summary>
 	public void InitObstacle(GameObject obstacle) {
 		foreach (Transform child in obstacle.transform) {
-			GameObject part = child.gameObject;
-			if (part.GetComponent<FSShapeComponent>() == null) {
-				part.AddComponent<FSShapeComponent>().SType = ShapeType.Polygon;
-			}
-			FSBodyComponent fsBody = part.GetComponent<FSBodyComponent>();
-			if (fsBody == null) {
-				fsBody = part.AddComponent<FSBodyComponent>();
-			}
-			fsBody.Type = BodyType.Static;
-			fsBody.PhysicsBody.BodyType = BodyType.Static;
+			child.gameObject.AddComponent<FSShapeComponent>().SType = ShapeType.Polygon;
+			child.gameObject.AddComponent<FSBodyComponent>().PhysicsBody.BodyType = BodyType.Static;
 		}
 	}
 }

@@ -28,10 +28,10 @@ public class PhysicSimulate : MonoBehaviour
     [HideInInspector]
     public bool playBacking;
 
-    /// <summary>Optional: the replay view, shown from PlayBack until HidePlayBackCamera.</summary>
+    /// <summary>The replay view, shown from PlayBack until HidePlayBackCamera.</summary>
     public GameObject playBackView;
 
-    private bool running, goalScored, viewShown;
+    private bool running, goalScored;
     private readonly List<SnapShot> shots = new List<SnapShot>();
     private float playPos;
     private int playedIndex;
@@ -98,7 +98,7 @@ public class PhysicSimulate : MonoBehaviour
 
     public bool isPlayingBack()
     {
-        return playBacking || viewShown;
+        return playBacking || playBackView.active;
     }
 
     public void HidePlayBackCamera()
@@ -108,11 +108,7 @@ public class PhysicSimulate : MonoBehaviour
 
     void ShowView(bool show)
     {
-        viewShown = show;
-        if (playBackView != null)
-        {
-            playBackView.SetActiveRecursively(show);
-        }
+        playBackView.SetActiveRecursively(show);
     }
 
     void LateUpdate()
@@ -139,13 +135,9 @@ public class PhysicSimulate : MonoBehaviour
         }
         soundName = null;
         bool goal = Step(game, ball, dt);
-        if (soundName == "fx_hitwall")
+        if (soundName != null)
         {
-            SoundManager.Instance.HitWall();
-        }
-        else if (soundName != null)
-        {
-            SoundManager.Instance.PlayEffect(soundName, false);
+            PlaySound(soundName);
         }
         Record(game, ball);
         if (goal)
@@ -287,10 +279,23 @@ public class PhysicSimulate : MonoBehaviour
         }
         if (i != playedIndex && shots[i].soundName != null)
         {
-            SoundManager.Instance.PlayEffect(shots[i].soundName, false);
+            PlaySound(shots[i].soundName);
         }
         playedIndex = i;
         Apply(SnapShot.Lerp(shots[i], shots[i + 1], playPos - i));
+    }
+
+    /// <summary>A frame's sound, live or replayed: a wall hit through SoundManager.HitWall.</summary>
+    static void PlaySound(string name)
+    {
+        if (name == "fx_hitwall")
+        {
+            SoundManager.Instance.HitWall();
+        }
+        else
+        {
+            SoundManager.Instance.PlayEffect(name, false);
+        }
     }
 
     void Apply(SnapShot shot)

@@ -16,11 +16,7 @@ public class ShadowObject : MonoBehaviour
 
     void LateUpdate()
     {
-        Transform parent = transform.parent;
-        if (parent != null)
-        {
-            Vector3 p = parent.position;
-            transform.position = new Vector3(p.x, 0, p.z);
-        }
+        Vector3 p = transform.parent.position;
+        transform.position = new Vector3(p.x, 0, p.z);
     }
 }

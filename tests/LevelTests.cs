@@ -42,7 +42,7 @@ public class LevelTests
 	[Fact]
 	public void LevelCellStartsTheLevel()
 	{
-		// Level 4's obstacle pad lies on the serve, level 5's not; `push` names objects without a body.
+		// Level 4's obstacle pad is near the serve, level 5's not; `push` names objects without a body.
 		string o = new Play().Run(Menu + "click Level_Cell_00; wait 2; look; push Wall_Left 0 0; push SpeedUp 0 0; "
 			+ "touch down 240 200; touch move 400 500; wait 1; look; "
 			+ "key RightArrow; key RightArrow; key RightArrow; key RightArrow; wait 1; look; push SpeedUp 0 0; "

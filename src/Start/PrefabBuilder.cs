@@ -66,7 +66,8 @@ public static class PrefabBuilder
 		// The levels' obstacles, Obstacle_B_N as the level rows name them (16, 10, 12 and 12 for
 		// B = 1 to 4). Their art is missing, so each is the same placeholder layout of what
 		// LevelGame and ObstacleManager read: two blocks on the centre line and a speed-up pad,
-		// which lies on the serve spot (0, -2.5) for odd B and mirrored in the AI's half for even B.
+		// at (0, -2), near enough to the serve spot (0, -2.5) to move the serve aside, for odd B, and
+		// mirrored in the AI's half for even B.
 		int[] obstacles = { 16, 10, 12, 12 };
 		for (int b = 1; b <= 4; b++)
 		{

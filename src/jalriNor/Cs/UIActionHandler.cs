@@ -1,4 +1,3 @@
-using UnityEngine;
 using jalriNor.Unity;
 
 namespace jalriNor.Cs
@@ -26,27 +25,13 @@ namespace jalriNor.Cs
 		public event OnHandleAction onHandleAction;
 
 		/// <summary>
-		/// Calls every subscriber, including those after one that handled it, and returns whether
-		/// any did. Works on a copy of the subscriber list, because a handler may load a scene
-		/// and so unsubscribe itself or others; subscribers that are already destroyed are
-		/// skipped.
+		/// Calls every subscriber with the clicked button.
 		/// </summary>
-		public bool HandleAction (UIAction uiAction, string actionValue, UIEvent uiEvent)
+		public void HandleAction (UIAction uiAction, string actionValue, UIEvent uiEvent)
 		{
-			if (onHandleAction == null) {
-				return false;
+			if (onHandleAction != null) {
+				onHandleAction (uiAction, actionValue, uiEvent);
 			}
-			bool handled = false;
-			foreach (OnHandleAction handler in onHandleAction.GetInvocationList ()) {
-				Object target = handler.Target as Object;
-				if (handler.Target is Object && target == null) {
-					continue;
-				}
-				if (handler (uiAction, actionValue, uiEvent)) {
-					handled = true;
-				}
-			}
-			return handled;
 		}
 	}
 }

@@ -16,7 +16,6 @@ namespace jalriNor.Datas.Sqlites.Orm
 
 		protected SqliteOrmModel()
 		{
-			Directory.CreateDirectory(Application.persistentDataPath);
 			orm = new YxSqliteOrmHelper(Path.Combine(Application.persistentDataPath, GetDbName()));
 			Generator generator = NewGenerator();
 			generator.Generate(orm, generator.GetGenerateInfos());

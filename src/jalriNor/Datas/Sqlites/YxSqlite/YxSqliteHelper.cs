@@ -38,8 +38,7 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 			using (SqliteCommand command = NewCommand(sql, values))
 			using (SqliteDataReader reader = command.ExecuteReader()) {
 				for (int i = 0; i < reader.FieldCount; i++) {
-					string name = reader.GetName(i);
-					table.Columns.Add(table.Columns.Contains(name) ? name + "_" + i : name, typeof(object));
+					table.Columns.Add(reader.GetName(i), typeof(object));
 				}
 				while (reader.Read()) {
 					object[] row = new object[reader.FieldCount];

@@ -11,8 +11,7 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 {
 	/// <summary>
 	/// IOrm on a SQLite file. A row class maps to the table of its name; its columns are the
-	/// public instance fields and read-write properties not marked [Column(Ignore=true)], the
-	/// key is the one marked IsPrimaryKey. Integers are stored as INTEGER, floats as REAL,
+	/// public instance fields, the key is the one marked IsPrimaryKey. Integers are stored as INTEGER, floats as REAL,
 	/// booleans and strings as TEXT ('True' / 'False', as the generators' SQL writes them).
 	/// sqliteHelper runs raw SQL on the same connection.
 	/// </summary>
@@ -45,13 +44,8 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 		public void BulkInsert<T>(List<T> datas, Type type)
 		{
 			sqliteHelper.ExecuteNonQuery("begin");
-			try {
-				foreach (T data in datas) {
-					Insert(type, data);
-				}
-			} catch {
-				sqliteHelper.ExecuteNonQuery("rollback");
-				throw;
+			foreach (T data in datas) {
+				Insert(type, data);
 			}
 			sqliteHelper.ExecuteNonQuery("end");
 		}
@@ -104,9 +98,6 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 					values.Add(ToDb(column.GetValue(data)));
 				}
 			}
-			if (key == null) {
-				throw new InvalidOperationException(type.Name + " has no [Column(IsPrimaryKey=true)] member");
-			}
 			values.Add(ToDb(key.GetValue(data)));
 			return sqliteHelper.ExecuteNonQuery("UPDATE " + Quote(type.Name) + " SET " + string.Join(", ", sets) + " WHERE " + Quote(key.Name) + "=$p" + (values.Count - 1), values.ToArray());
 		}
@@ -131,10 +122,10 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 
 		private static string SqlType(Type type)
 		{
-			if (type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte)) {
+			if (type == typeof(int)) {
 				return "INTEGER";
 			}
-			if (type == typeof(float) || type == typeof(double)) {
+			if (type == typeof(float)) {
 				return "REAL";
 			}
 			return "TEXT";
@@ -148,18 +139,14 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 			return value;
 		}
 
-		/// <summary>Reads a stored cell back as type; booleans accept 'True'/'False' and 1/0.</summary>
+		/// <summary>Reads a stored cell back as type; booleans are stored as 'True' / 'False'.</summary>
 		private static object FromDb(object value, Type type)
 		{
-			if (value == null || value is DBNull) {
+			if (value is DBNull) {
 				return type.IsValueType ? Activator.CreateInstance(type) : null;
 			}
 			if (type == typeof(bool)) {
-				string text = value as string;
-				if (text != null) {
-					return text.Equals("True", StringComparison.OrdinalIgnoreCase) || text == "1";
-				}
-				return Convert.ToInt64(value, CultureInfo.InvariantCulture) != 0;
+				return "True".Equals(value);
 			}
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
@@ -167,53 +154,33 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 		private static List<Column> GetColumns(Type type)
 		{
 			List<Column> columns;
-			lock (columnsOfType) {
-				if (!columnsOfType.TryGetValue(type, out columns)) {
-					columns = new List<Column>();
-					foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance)) {
-						AddColumn(columns, field, field.FieldType);
-					}
-					foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance)) {
-						if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0) {
-							AddColumn(columns, property, property.PropertyType);
-						}
-					}
-					columnsOfType[type] = columns;
+			if (!columnsOfType.TryGetValue(type, out columns)) {
+				columns = new List<Column>();
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance)) {
+					ColumnAttribute attribute = ClassHelper.GetAttribute<ColumnAttribute>(field);
+					columns.Add(new Column { Field = field, IsKey = attribute != null && attribute.IsPrimaryKey });
 				}
+				columnsOfType[type] = columns;
 			}
 			return columns;
 		}
 
-		private static void AddColumn(List<Column> columns, MemberInfo member, Type type)
-		{
-			ColumnAttribute attribute = ClassHelper.GetAttribute<ColumnAttribute>(member);
-			if (attribute != null && attribute.Ignore) {
-				return;
-			}
-			columns.Add(new Column { Member = member, Name = member.Name, Type = type, IsKey = attribute != null && attribute.IsPrimaryKey });
-		}
-
 		private class Column
 		{
-			public MemberInfo Member;
-			public string Name;
-			public Type Type;
+			public FieldInfo Field;
 			public bool IsKey;
+
+			public string Name { get { return Field.Name; } }
+			public Type Type { get { return Field.FieldType; } }
 
 			public object GetValue(object row)
 			{
-				FieldInfo field = Member as FieldInfo;
-				return field != null ? field.GetValue(row) : ((PropertyInfo)Member).GetValue(row);
+				return Field.GetValue(row);
 			}
 
 			public void SetValue(object row, object value)
 			{
-				FieldInfo field = Member as FieldInfo;
-				if (field != null) {
-					field.SetValue(row, value);
-				} else {
-					((PropertyInfo)Member).SetValue(row, value);
-				}
+				Field.SetValue(row, value);
 			}
 		}
 	}
