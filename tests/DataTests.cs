@@ -33,7 +33,7 @@ public class DataTests : IDisposable
 	/// <summary>ConfigData's model (test.db in the data folder), with raw SQL at hand.</summary>
 	class Db : ConfigData.Model
 	{
-		public void Sql(string sql) { orm.sqliteHelper.ExecuteNonQuery(sql); }
+		public void Sql(string sql, params object[] values) { orm.sqliteHelper.ExecuteNonQuery(sql, values); }
 	}
 
 	static T Call<T>(ConfigData data, string method, params object[] args)
@@ -93,10 +93,11 @@ public class DataTests : IDisposable
 	public void VersionThreeDatabaseGetsTheUpgrade()
 	{
 		new Db().Sql(
-			"UPDATE DbInfo SET value='3';" +
-			"UPDATE ItemShop SET price=7, got='True' WHERE id='puck_01';" +
-			"UPDATE LevelConfig SET reward=1, unlocked='True', stars=3 WHERE num=2;" +
-			"DELETE FROM CashShop WHERE id='Cash_03';");
+			"UPDATE DbInfo SET value=$p0;" +
+			"UPDATE ItemShop SET price=$p1, got=$p2 WHERE id=$p3;" +
+			"UPDATE LevelConfig SET reward=$p4, unlocked=$p2, stars=$p5 WHERE num=$p6;" +
+			"DELETE FROM CashShop WHERE id=$p7;",
+			"3", 7, "True", "puck_01", 1, 3, 2, "Cash_03");
 
 		ConfigData.Model model = new ConfigData.Model();
 		ItemShop item = model.SelectAll<ItemShop>().Find(i => i.id == "puck_01");

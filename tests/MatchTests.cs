@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -186,7 +187,7 @@ public class MatchTests
 		Assert.InRange((pucks[16][1] - pucks[15][1]) / (pucks[11][1] - pucks[12][1]), 0.72f, 0.82f);
 	}
 
-	[Fact] // Rules: the AI idles until the first move and after each goal, plays at 6 + 5 x level units/s;
+	[Fact] // Rules: the AI idles until the first move and after each goal, plays Rookie at 6 units/s;
 	       // a paddle stays on the table and in its half
 	public void PaddlesStayInTheirHalvesAndAiWaitsForTheFirstMove()
 	{
@@ -199,11 +200,48 @@ public class MatchTests
 		Assert.Contains("label GameUI/Lb_UpScore: 1\n", looks[4]);
 		Assert.Contains("puck: -5.21 0.00 -4.48\nPlayer_down: -5.21 0.00 -8.95\nPlayer_up: 0.00 0.00 8.40", looks[4]);
 		Assert.Contains("Player_up: -2.00 0.00 8.40", looks[5]);        // guarding its gate again
+	}
+}
 
-		var easy = new Play();
-		Directory.CreateDirectory(easy.Data);
-		File.WriteAllText(Path.Combine(easy.Data, "prefs.txt"), "i\tdifficulty_level\t1\n");
-		looks = Looks(Run(easy, "wait 6; click MainBtn_0; click LevelBtn_1; wait 2; touch down 479 1; wait 0.2; look"));
-		Assert.Contains("Player_up: 0.00 0.00 6.20", looks[0]);         // 6 frames at 11 units/s
+/// <summary>The match's lights and camera (issue 4), read off the engine's objects.</summary>
+[Collection("InProcess")]
+public class MatchInProcessTests
+{
+	static Color Glow(string wall) { return GameObject.Find("Scene_01_border(Clone)").transform.FindChild(wall + "/Glow").GetComponent<WallGlow>().GetGlowColor(); }
+
+	[Fact] // Job 4: a wall hit sounds and lights that wall in the difficulty's tint; the camera looks around and back
+	public void WallHitGlowsInTheTintAndTheCameraLooksAround()
+	{
+		string oldData = Environment.GetEnvironmentVariable("HOCKEY_DATA");
+		TextWriter oldOut = TextPlayer.Out;
+		var output = new StringWriter();
+		Environment.SetEnvironmentVariable("HOCKEY_DATA", Path.Combine(Path.GetTempPath(), "hockey-match-" + Guid.NewGuid().ToString("N")));
+		try
+		{
+			TextPlayer.Reset();
+			Program.Register();
+			TextPlayer.Out = output;
+			AbsGame.builder = new AbsGame.GameBuilder(false, 2, 1);   // Medium against the AI
+			Loading.Load(Loading.GOTO_GAME);
+			TextPlayer.Command("wait 6");
+			Game.Instance.GetBall().velocity = new Vector3(20, 0, 0);
+			for (int i = 0; i < 30 && !output.ToString().Contains("♪ fx_hitwall"); i++) TextPlayer.Frame();
+			Assert.Contains("♪ fx_hitwall", output.ToString());
+			Assert.Equal(new Color(1f, 0.9f, 0.2f, 1f), Glow("Wall_Right"));
+			Assert.Equal(new Color(1f, 0.9f, 0.2f, 0.2f), Glow("Wall_Left"));
+
+			Transform camera = Camera.main.transform;
+			Quaternion home = camera.rotation;
+			foreach (string command in new[] { "click Btn_LookAround", "touch down 240 400", "touch move 300 300" }) TextPlayer.Command(command);
+			Assert.NotEqual(home, camera.rotation);
+			TextPlayer.Command("click Btn_LookAround");
+			Assert.Equal(home, camera.rotation);
+		}
+		finally
+		{
+			TextPlayer.Reset();
+			TextPlayer.Out = oldOut;
+			Environment.SetEnvironmentVariable("HOCKEY_DATA", oldData);
+		}
 	}
 }

@@ -52,7 +52,9 @@ public class MenuTests
 		using (var db = new SqliteConnection("Data Source=" + Path.Combine(play.Data, "test.db")))
 		{
 			db.Open();
-			return (string)new SqliteCommand("SELECT got FROM ItemShop WHERE id = '" + id + "'", db).ExecuteScalar();
+			var command = new SqliteCommand("SELECT got FROM ItemShop WHERE id = $id", db);
+			command.Parameters.AddWithValue("$id", id);
+			return (string)command.ExecuteScalar();
 		}
 	}
 
@@ -175,7 +177,13 @@ public class MenuTests
 		Assert.Contains("CoinGroup/Lb_Coin: 1000\n", looks[2]);
 		Assert.Equal("1", play.Pref("continuous_log"));
 
-		string look = Looks(Run(play, "wait 6; click Btn_2_Daily; look", "HOCKEY_CLOCK_OFFSET=86400"))[0];
+		// As if that run had been a day earlier: the login time and the day of the grant move back.
+		long last = long.Parse(play.Pref("last_log_time")) - 86400;
+		DateTime day = DateTime.Parse("1970-1-1").AddSeconds(last);
+		var back = new Dictionary<string, object> { { "last_log_time", last }, { "lastgotday", day.DayOfYear }, { "lastgotyear", day.Year } };
+		string prefs = Path.Combine(play.Data, "prefs.txt");
+		File.WriteAllLines(prefs, File.ReadAllLines(prefs).Select(l => l.Split('\t')).Select(p => back.ContainsKey(p[1]) ? p[0] + "\t" + p[1] + "\t" + back[p[1]] : string.Join("\t", p)));
+		string look = Looks(Run(play, "wait 6; click Btn_2_Daily; look"))[0];
 		Shows(look, "Daliy_0: day_yi\n", "Daliy_1: day_today\n", "Daliy_1/OtherCoin: Scene_01_handle_v1\n", "CoinGroup/Lb_Coin: 1000\n");
 		Assert.Equal("2", play.Pref("continuous_log"));
 		Assert.Equal("True", Owned(play, "paddle_01"));

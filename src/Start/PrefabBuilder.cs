@@ -13,7 +13,7 @@ public static class PrefabBuilder
 			go.AddComponent<Border>();
 			for (int i = 0; i < 3; i++)
 			{
-				SceneBuilder.Node<WallGlow>("Light_" + i, go);
+				Glow("Light_" + i, go);
 			}
 		});
 		for (int map = 1; map <= 3; map++)
@@ -28,7 +28,7 @@ public static class PrefabBuilder
 				}
 				foreach (string side in new[] { "Left", "Right", "Up", "Down" })
 				{
-					SceneBuilder.Node<WallGlow>("Glow", SceneBuilder.Node("Wall_" + side, go));
+					Glow("Glow", SceneBuilder.Node("Wall_" + side, go));
 				}
 			});
 			// The table: its collider's bounds give the playing field, 12 by 24.
@@ -82,6 +82,12 @@ public static class PrefabBuilder
 				});
 			}
 		}
+	}
+
+	/// <summary>A light whose material glows dimly until a hit lights it fully.</summary>
+	static void Glow(string name, GameObject parent)
+	{
+		SceneBuilder.Node<WallGlow>(name, parent).renderer.material.SetColor("_TintColor", new Color(1, 1, 1, 0.2f));
 	}
 
 	static void Wall(GameObject border, string name, Vector3 position, Vector3 size)

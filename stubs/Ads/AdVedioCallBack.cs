@@ -1,5 +1,5 @@
-// Stand-in for the ad SDK's rewarded-video callback holder (AdVedioCallBack): it keeps the callback
-// and never calls it, because no video ad is ever watched to the end here.
+// Stand-in for the ad SDK's rewarded-video callback holder (AdVedioCallBack): it keeps nothing,
+// because no video ad is ever watched to the end here.
 using System;
 
 public class AdVedioCallBack
@@ -15,10 +15,5 @@ public class AdVedioCallBack
 		}
 	}
 
-	Action callback;
-
-	public void SetCallback(Action callback)
-	{
-		this.callback = callback;
-	}
+	public void SetCallback(Action callback) { }
 }

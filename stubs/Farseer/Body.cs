@@ -4,18 +4,19 @@ using Microsoft.Xna.Framework;
 
 namespace FarseerPhysics.Dynamics
 {
-	public enum BodyType { Static, Kinematic, Dynamic }
+	public enum BodyType { Static, Dynamic }
 
 	public class Body
 	{
 		public FVector2 Position { get; set; }
 		public FVector2 LinearVelocity { get; set; }
-		public bool IsSensor { get; set; }
+		/// <summary>Not kept: with no contacts a sensor is like any other body.</summary>
+		public bool IsSensor { set { } }
 		public BodyType BodyType { get; set; }
 	}
 }
 
 namespace FarseerPhysics.Collision.Shapes
 {
-	public enum ShapeType { Circle, Polygon, Edge }
+	public enum ShapeType { Circle, Polygon }
 }

@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Collision.Shapes;
 
-public enum CollisionGroupDef { None, Manually, PresetFile }
+public enum CollisionGroupDef { PresetFile }
 
 public class FSCollisionGroup
 {

@@ -24,6 +24,5 @@ namespace Microsoft.Xna.Framework
 		public static FVector2 operator +(FVector2 a, FVector2 b) { return new FVector2(a.X + b.X, a.Y + b.Y); }
 		public static FVector2 operator -(FVector2 a, FVector2 b) { return new FVector2(a.X - b.X, a.Y - b.Y); }
 		public static FVector2 operator *(FVector2 v, float f) { return new FVector2(v.X * f, v.Y * f); }
-		public static FVector2 operator *(float f, FVector2 v) { return new FVector2(v.X * f, v.Y * f); }
 	}
 }

@@ -12,7 +12,7 @@ public class FingerGestures
 		public Vector2 Position { get; set; }
 	}
 
-	public enum SwipeDirection { Right, Left, Up, Down }
+	public enum SwipeDirection { Up, Down }
 }
 
 public abstract class FingerEvent

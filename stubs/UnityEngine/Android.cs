@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		readonly string className;
 
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className) { this.className = className; }
 
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
@@ -18,7 +18,7 @@ namespace UnityEngine
 			return default(FieldType);
 		}
 
-		/// <summary>getTime answers one frame later with the clock's Unix seconds, sent to "UnityHandler".</summary>
+		/// <summary>getTime answers one frame later with the real clock's Unix seconds, sent to "UnityHandler".</summary>
 		public void Call(string methodName, params object[] args)
 		{
 			Print(methodName, args);
@@ -26,7 +26,7 @@ namespace UnityEngine
 			Engine.later.Add(new System.Collections.Generic.KeyValuePair<int, Action>(Engine.frameCount + 1, () =>
 			{
 				GameObject handler = GameObject.Find("UnityHandler");
-				long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + TextPlayer.ClockOffsetSeconds;
+				long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 				if (handler != null) handler.SendMessage("GetServerTime", now.ToString(CultureInfo.InvariantCulture));
 			}));
 		}

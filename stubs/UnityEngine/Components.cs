@@ -9,13 +9,13 @@ namespace UnityEngine
 	{
 		protected virtual Vector3 Size { get { return Vector3.one; } }
 
-		/// <summary>Centred on the transform's position; size times the lossy scale.</summary>
+		/// <summary>Size times the lossy scale.</summary>
 		public Bounds bounds
 		{
 			get
 			{
 				Vector3 s = Vector3.Scale(Size, transform.lossyScale);
-				return new Bounds(transform.position, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
+				return new Bounds(new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
 			}
 		}
 	}
@@ -76,7 +76,6 @@ namespace UnityEngine
 				if (shared == null || shared.owner != this) shared = new Material(shared) { owner = this };
 				return shared;
 			}
-			set { shared = value; }
 		}
 	}
 
@@ -122,14 +121,14 @@ namespace UnityEngine
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-		/// <summary>The first enabled, active camera tagged "MainCamera" or named "Main Camera".</summary>
+		/// <summary>The first enabled, active camera named "Main Camera".</summary>
 		public static Camera main
 		{
 			get
 			{
 				foreach (GameObject go in Engine.objects)
 				{
-					if (go.destroyed || !go.activeInHierarchy || (go.tag != "MainCamera" && go.name != "Main Camera")) continue;
+					if (go.destroyed || !go.activeInHierarchy || go.name != "Main Camera") continue;
 					foreach (Component c in go.components)
 						if (c is Camera && ((Camera)c).enabled && !c.destroyed) return (Camera)c;
 				}
@@ -149,32 +148,20 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		/// <summary>Every clip lasts a second.</summary>
-		internal float length { get { return 1; } }
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public bool loop;
-		bool playing;
-		double startedAt;
-
-		/// <summary>A clip that does not loop plays for its length in real time.</summary>
-		public bool isPlaying
-		{
-			get { return playing && (loop || clip == null || Engine.realtime < startedAt + clip.length); }
-		}
 
 		/// <summary>Prints `♪ name`: a clip on an enabled source that is active.</summary>
 		public void Play()
 		{
 			if (clip == null || !enabled || destroyed || !gameObject.activeInHierarchy) return;
-			playing = true;
-			startedAt = Engine.realtime;
 			Engine.Print("♪ " + clip.name);
 		}
 
-		public void Stop() { playing = false; }
+		public void Stop() { }
 	}
 }

@@ -249,8 +249,6 @@ namespace UnityEngine
 		{
 			if (c.frame >= frameCount) return false;
 			if (c.wait is WaitForSeconds) return time >= c.until - 1e-6;
-			if (c.wait is Coroutine) return ((Coroutine)c.wait).done;
-			if (c.wait is AsyncOperation) return ((AsyncOperation)c.wait).isDone;
 			return true;
 		}
 
@@ -335,7 +333,6 @@ namespace UnityEngine
 			loadAwake.Clear();
 			foreach (MonoBehaviour b in woken) Awaken(b);
 			operation.progress = 1;
-			operation.isDone = true;
 		}
 
 		internal static void Reset()

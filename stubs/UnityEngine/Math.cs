@@ -12,7 +12,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
@@ -100,33 +99,6 @@ namespace UnityEngine
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
 		}
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
-				float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z), m20 = 2 * (x * z - w * y), m00 = 1 - 2 * (y * y + z * z);
-				double ax = Math.Asin(Math.Max(-1, Math.Min(1, -m12))), ay, az;
-				if (Math.Abs(m12) < 0.9999f)
-				{
-					ay = Math.Atan2(m02, m22);
-					az = Math.Atan2(m10, m11);
-				}
-				else
-				{
-					ay = Math.Atan2(-m20, m00);
-					az = 0;
-				}
-				return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
-			}
-		}
-
-		static float Degrees(double radians)
-		{
-			double d = radians * 180 / Math.PI % 360;
-			return (float)(d < 0 ? d + 360 : d);
-		}
-
 		/// <summary>The rotation that looks along forward with up as near to Vector3.up as it can be.</summary>
 		public static Quaternion LookRotation(Vector3 forward)
 		{
@@ -183,13 +155,8 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Bounds(Vector3 center, Vector3 size)
-		{
-			this.center = center;
-			this.size = size;
-		}
+		public Bounds(Vector3 size) { this.size = size; }
 
-		public Vector3 center { get; private set; }
 		public Vector3 size { get; private set; }
 	}
 

@@ -81,7 +81,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+			var go = new GameObject(source.name) { layer = source.layer };
 			go.activeSelf = source.activeSelf;
 			map[source] = go;
 			map[source.transform] = go.transform;
@@ -144,10 +144,7 @@ namespace UnityEngine
 		internal bool isAsset, keep;
 		internal bool activeSelfFlag = true;
 
-		public string tag = "Untagged";
 		public int layer { get; set; }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -215,12 +212,13 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		/// <summary>On active objects only.</summary>
+		public T[] GetComponentsInChildren<T>()
 		{
 			var found = new List<T>();
 			foreach (Transform t in transform.Tree())
 			{
-				if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
+				if (!t.gameObject.activeInHierarchy) continue;
 				foreach (Component c in t.gameObject.components)
 					if (c is T && !c.destroyed) found.Add((T)(object)c);
 			}
@@ -254,7 +252,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public Renderer renderer { get { return go.renderer; } }
 	}
 
@@ -281,11 +279,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return rot.eulerAngles; }
-			set { rot = Quaternion.Euler(value.x, value.y, value.z); }
-		}
+		public Vector3 localEulerAngles { set { rot = Quaternion.Euler(value.x, value.y, value.z); } }
 
 		public Vector3 position
 		{

@@ -12,7 +12,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return Engine.deltaTime; } }
-		public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
+		public static float timeScale { set { Engine.timeScale = value; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
 	}
 
@@ -52,7 +52,6 @@ namespace UnityEngine
 	{
 		internal AsyncOperation() { }
 
-		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 	}
 
@@ -81,7 +80,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1 }; }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { progress = 1 }; }
 	}
 
 	public static class Application

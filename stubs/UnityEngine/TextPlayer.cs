@@ -16,9 +16,6 @@ namespace UnityEngine
 		/// <summary>Where everything the stand-ins print goes (Console.Out unless set).</summary>
 		public static TextWriter Out { get { return output ?? Console.Out; } set { output = value; } }
 
-		/// <summary>Added to the clock that the stand-in activity's getTime answers (env HOCKEY_CLOCK_OFFSET).</summary>
-		public static long ClockOffsetSeconds = long.TryParse(Environment.GetEnvironmentVariable("HOCKEY_CLOCK_OFFSET"), out long offset) ? offset : 0;
-
 		public static int Run(string firstScene, TextReader input, TextWriter output)
 		{
 			Out = output;
