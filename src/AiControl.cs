@@ -16,7 +16,6 @@ public class AiControl : MonoBehaviour
     internal HandleBlock handle;
     internal float reaction;
     internal float thinkTime;
-    internal Vector3 aim;
 
     void Awake()
     {
