@@ -36,7 +36,8 @@ public class Border : MonoBehaviour
 
     /// <summary>
     /// Lights, on every Border, the glows whose bit is set in pattern: glow i (in child order)
-    /// takes bit i % 3, so 1 to 7 light a pattern and 0 lights none. Lit glows fade by themselves.
+    /// takes bit i % 3, so 1 to 7 light a pattern, which fades by itself; 0 puts every glow back
+    /// at rest at once.
     /// </summary>
     public static void Shine(int pattern)
     {
@@ -46,7 +47,11 @@ public class Border : MonoBehaviour
             WallGlow[] glows = border.GetComponentsInChildren<WallGlow>();
             for (int i = 0; i < glows.Length; i++)
             {
-                if (((pattern >> (i % 3)) & 1) != 0)
+                if (pattern == 0)
+                {
+                    glows[i].Rest();
+                }
+                else if (((pattern >> (i % 3)) & 1) != 0)
                 {
                     glows[i].Glow();
                 }

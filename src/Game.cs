@@ -428,6 +428,12 @@ public class Game : AbsGame
 
     public override void Replay()
     {
+        StopAllCoroutines();
+        if (PhysicSimulate.Instance.isPlayingBack())
+        {
+            cameraReady = true;
+            GameUI.Instance.ShowSKip(false);
+        }
         upScore = downScore = 0;
         GameUI.Instance.SetScore(0, 0, 0);
         ClearLastWin();

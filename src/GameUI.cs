@@ -217,6 +217,7 @@ public class GameUI : MonoBehaviour
                 break;
             case "Btn_Rate":
                 pnRate.Hide();
+                AppHelper.Rate("com.example.hockey");
                 break;
             default:
                 return false;

@@ -33,7 +33,7 @@ public class Item : MonoBehaviour
     private bool selected;
     public float maxAccuracyLength = 0.4f;
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         bg = GetComponent<UISprite>();
     }

@@ -41,7 +41,7 @@ public class LevelGame : AbsGame {
 	
 	public void LoadLevel(int id,bool clearScore=false) {
 
-		if(id >= ConfigData.Instance.GetLevelList().Count) {
+		if(id < 0 || id >= ConfigData.Instance.GetLevelList().Count) {
 			GameUI.Instance.Quit();
 			return;
 		}

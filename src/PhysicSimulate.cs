@@ -48,14 +48,13 @@ public class PhysicSimulate : MonoBehaviour
         Game.Instance.OnStartGame += OnServe;
     }
 
-    /// <summary>A new serve: the old rally's snapshots go, and the simulation may step again.</summary>
+    /// <summary>A new serve: a replay still running ends, the old rally's snapshots go, and the simulation may step again.</summary>
     void OnServe()
     {
         goalScored = false;
-        if (!playBacking)
-        {
-            shots.Clear();
-        }
+        playBacking = false;
+        shots.Clear();
+        ShowView(false);
     }
 
     public void Pause()

@@ -46,6 +46,12 @@ public class WallGlow : MonoBehaviour {
 		hit = true;
 	}
 
+	// 回到初始颜色
+	internal void Rest() {
+		hit = false;
+		mat.SetColor ("_TintColor", initColor);
+	}
+
 	internal Color GetGlowColor() {
 		return mat.GetColor("_TintColor");
 	}

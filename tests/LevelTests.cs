@@ -116,7 +116,8 @@ public class LevelTests
 		// The AI goes for the puck in its half, else guards its goal.
 		string p = "push " + Puck;
 		string o = new Play().Run(Menu + "click Level_Cell_00; wait 2; " + p + " 0 15; wait 0.5; " + p + " 0 0; wait 1; look; "
-			+ p + " 0 15; wait 0.5; look; wait 1; " + p + " 0 -9; wait 0.3; " + p + " 0 0; wait 1; look; " + p + " 0 -9; wait 0.5; look");
+			+ p + " 0 15; wait 0.5; look; wait 1; " + p + " 0 -9; wait 0.3; " + p + " 0 0; wait 1; look; " + p + " 0 -9; wait 0.5; look; "
+			+ "key LeftArrow; wait 3; click Btn_0_Back; look");
 		var looks = Looks(o);
 		Assert.Contains("puck: 0.00 5.50 0.00", looks[0]);
 		Assert.Contains("label GameUI/Lb_DownScore: 0", looks[0]);
@@ -129,6 +130,8 @@ public class LevelTests
 		Assert.Contains("label GameUI/Lb_UpScore: 1", looks[3]);
 		Assert.Contains("label GameUI/Lb_DownScore: 1", looks[3]);
 		Assert.Equal(2, Count(o, "♪ fx_goal"));
+		Assert.Equal("panels: pnLevel", Panels(looks[4]));   // LeftArrow on the first level goes back to the list
+		Assert.DoesNotContain("[error]", o);
 	}
 
 	[Fact]

@@ -98,7 +98,7 @@ public class MatchTests
 		string output = Run(play, Daily + "click MainBtn_4; wait 2; touch down 163 100 0; wait 1; look; touch down 240 455 1; wait 0.3; look; "
 			+ "wait 7; touch move 240 700 0; touch up 240 455 1; touch down 332 770 1; wait 0.5; look; "
 			+ "touch move 148 115 0; wait 1; touch move 178 360 0; wait 8; touch move 350 719 1; wait 1; touch move 315 475 1; wait 10; look; "
-			+ "key Escape; look; key Escape; wait 3; look");
+			+ "key Escape; look; click Btn_Replay; key Escape; wait 3; look");
 		List<string> looks = Looks(output);
 		Assert.Contains("label GameUI/Lb_AllScore: 0 : 0\n", looks[0]);
 		Assert.Contains("Player_down: -2.50 0.00 -8.95\nPlayer_up: 0.00 0.00 8.40", looks[0]);   // no AI
@@ -108,7 +108,8 @@ public class MatchTests
 		Assert.Contains("label GameUI/Lb_AllScore: 2 : 1\n", looks[3]);
 		Assert.Contains("sprite GameUI/pnTwoGameOver/UpOver: img_win\nsprite GameUI/pnTwoGameOver/DownOver: img_lose\n", looks[3]);
 		Assert.Contains("panels: pnTwoGameOver, pnRate\n", looks[3]);
-		Assert.Contains("panels: pnTwoGameOver\n", looks[4]);        // Escape closes the rate panel,
+		Assert.Contains("panels: pnTwoGameOver\n", looks[4]);        // Escape closes the rate panel, there is no replay,
+		Assert.Contains("no such button is visible: Btn_Replay", output);
 		Assert.EndsWith("panels: pnMain\n", looks[5]);                // then leaves the end panel
 		Assert.Equal("1000", play.Pref("coins"));
 	}
@@ -144,7 +145,7 @@ public class MatchTests
 		string output = Run(play, Daily + "click MainBtn_0; click LevelBtn_0; wait 0.5; click Btn_LookAround; look; wait 1.5; "
 			+ "touch down 283 40; wait 0.3; click Btn_Pause; look; wait 1; look; click Btn_1_Sound; click Btn_2_Vibrate; look; "
 			+ "click Btn_4_Resume; wait 0.2; click Btn_LookAround; look; touch move 240 300; wait 1; look; click Btn_LookAround; wait 0.2; look; "
-			+ "wait 8; look; key Escape; look; click Btn_Replay; look; click Btn_Pause; click Btn_5_Quit; wait 3; look");
+			+ "wait 4.5; look; key Escape; look; click Btn_Replay; look; wait 4; touch down 240 300; wait 0.2; look; click Btn_Pause; click Btn_5_Quit; wait 3; look");
 		List<string> looks = Looks(output);
 		Assert.Contains("btn_cemar", looks[0]);                       // not while the camera swings in
 		Assert.Contains("panels: pnPause\n", looks[1]);
@@ -157,10 +158,13 @@ public class MatchTests
 		Assert.Contains("btn_cemar", looks[6]);
 		Assert.True(At(looks[6], "Player_up")[1] < At(looks[5], "Player_up")[1]);
 		Assert.Contains("label GameUI/Lb_UpScore: 1\n", looks[7]);
-		Assert.Contains("panels: pnPause\n", looks[8]);
+		Assert.Contains("panels: pnReplay\n", looks[7]);              // Escape, then Replay, during the goal's replay
+		Assert.Contains("panels: pnPause, pnReplay\n", looks[8]);
 		Assert.Contains("label GameUI/Lb_UpScore: 0\n", looks[9]);
 		Assert.Contains("panels:\npuck: 0.00 0.00 4.20\nPlayer_down: 0.00 0.00 -8.40\nPlayer_up: 0.00 0.00 8.40", looks[9]);
-		Assert.EndsWith("panels: pnDifficulty\n", looks[10]);
+		Assert.Contains("panels:\npuck: 0.00 0.00 4.20\n", looks[10]);   // the new serve stays, the paddle follows the finger
+		Assert.NotEqual(-8.4f, At(looks[10], "Player_down")[1]);
+		Assert.EndsWith("panels: pnDifficulty\n", looks[11]);
 		string muted = output.Substring(output.IndexOf("vibrate_close"), output.IndexOf("[ad] ShowVideoAd 31") - output.IndexOf("vibrate_close"));
 		Assert.DoesNotContain("♪", muted);
 		Assert.DoesNotContain("vibrator", muted);
@@ -229,6 +233,11 @@ public class MatchInProcessTests
 			Assert.Contains("♪ fx_hitwall", output.ToString());
 			Assert.Equal(new Color(1f, 0.9f, 0.2f, 1f), Glow("Wall_Right"));
 			Assert.Equal(new Color(1f, 0.9f, 0.2f, 0.2f), Glow("Wall_Left"));
+			// After a goal's replay its light flashes for 0.1 s, then every glow is back at rest.
+			Game.Instance.GetBall().transform.position = new Vector3(0, 0, -10.5f);
+			Game.Instance.GetBall().velocity = new Vector3(0, 0, -20);
+			TextPlayer.Command("wait 6");
+			Assert.Equal(new Color(1f, 0.9f, 0.2f, 0.2f), Glow("Wall_Right"));
 
 			Transform camera = Camera.main.transform;
 			Quaternion home = camera.rotation;

@@ -183,10 +183,12 @@ public class MenuTests
 		var back = new Dictionary<string, object> { { "last_log_time", last }, { "lastgotday", day.DayOfYear }, { "lastgotyear", day.Year } };
 		string prefs = Path.Combine(play.Data, "prefs.txt");
 		File.WriteAllLines(prefs, File.ReadAllLines(prefs).Select(l => l.Split('\t')).Select(p => back.ContainsKey(p[1]) ? p[0] + "\t" + p[1] + "\t" + back[p[1]] : string.Join("\t", p)));
-		string look = Looks(Run(play, "wait 6; click Btn_2_Daily; look"))[0];
-		Shows(look, "Daliy_0: day_yi\n", "Daliy_1: day_today\n", "Daliy_1/OtherCoin: Scene_01_handle_v1\n", "CoinGroup/Lb_Coin: 1000\n");
+		looks = Looks(Run(play, "wait 6; click Btn_2_Daily; look; key Escape; click MainBtn_2; click Btn_3_Paddle_1; look"));
+		Shows(looks[0], "Daliy_0: day_yi\n", "Daliy_1: day_today\n", "Daliy_1/OtherCoin: Scene_01_handle_v1\n", "CoinGroup/Lb_Coin: 1000\n");
 		Assert.Equal("2", play.Pref("continuous_log"));
 		Assert.Equal("True", Owned(play, "paddle_01"));
+		Assert.Contains("PaddleTable/paddle_01: btn_paddle1\n", looks[1]);   // the shop shows it owned
+		Assert.DoesNotContain("BuyItem_paddle_01", looks[1]);
 	}
 
 	[Fact] // Job 9 (the particle slider: MenuInProcessTests)
@@ -312,18 +314,24 @@ public class MenuInProcessTests : IDisposable
 		Assert.Equal(coins + 8000 + 5000 + 5000, GameContext.Instance.coins);
 	}
 
-	[Fact] // Job 10: more games, and the rate button's handler (nothing in the menu shows it)
+	[Fact] // Job 10: more games, and the rate prompt after the first lost match
 	public void MoreGamesAndRateAskTheActivity()
 	{
-		Do("click MainBtn_3");
+		Do("click MainBtn_3; click Btn_0_Setting; key Escape");
 		Assert.Contains("[activity] moreGames()", output.ToString());
 		Assert.True(GameContext.Instance.moregameclicked);
-		Do("click Btn_0_Setting");
-		Find<UIEvent>("pnRate/Btn_Rate").OnClick();
+		Assert.DoesNotContain("MoreGamePoint", Look());   // the menu shown again has no red point
+		Do("click MainBtn_0; click LevelBtn_0; wait 2");
+		for (int goal = 0; goal < 2; goal++)
+		{
+			Game.Instance.GetBall().transform.position = new Vector3(0, 0, -10.5f);
+			Game.Instance.GetBall().velocity = new Vector3(0, 0, -20);
+			Do("wait 8");
+		}
+		Assert.Contains("panels: pnLose, pnRate\n", Look());
+		Do("click Btn_Rate");
 		Assert.Contains("[activity] rate(com.example.hockey)", output.ToString());
-		string look = Look();
-		Assert.EndsWith("panels: pnMain\n", look);
-		Assert.DoesNotContain("MoreGamePoint", look);
+		Assert.Contains("panels: pnLose\n", Look());
 	}
 
 	[Fact] // Job 9: the particle choice moves the slider

@@ -348,7 +348,6 @@ public static class SceneBuilder
 		ui.upOver = Sprite("UpOver", ui.TwoGameOver, "");
 		ui.downOver = Sprite("DownOver", ui.TwoGameOver, "");
 		Button("Btn_Quit", ui.TwoGameOver);
-		Button("Btn_Replay", ui.TwoGameOver);
 		ui.TwoGameOver.SetActive(false);
 
 		ui.pnRate = Node<RateUI>("pnRate", hud);

@@ -42,6 +42,11 @@ namespace UnityEngine
 			return StartCoroutine(Engine.Call(this, m, null) as IEnumerator);
 		}
 
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true;
+		}
+
 		/// <summary>Calls the method by name after the given time in scaled time.</summary>
 		public void Invoke(string methodName, float time)
 		{
