@@ -154,6 +154,7 @@ public class PhysicSimulate : MonoBehaviour
         HandleBlock down = game.GetHandle(false), up = game.GetHandle(true);
         float r = ball.Radius;
         float halfX = game.groundSize.x / 2, halfZ = game.groundSize.z / 2, gateHalf = game.gateSize.x / 2;
+        Vector3 wall = new Vector3(halfX - r, 0, halfZ - r);   // how far the puck's centre goes toward the walls
         Vector3 pos = ball.transform.position;
         Vector3 v = ball.velocity * Mathf.Max(0, 1 - Friction * dt);
         if (v.magnitude < StopSpeed)
@@ -170,8 +171,8 @@ public class PhysicSimulate : MonoBehaviour
             pos = pos + v * h;
             // A paddle's place at this sub-step: where it ends the frame, less the rest of its move.
             float rest = dt - h * i;
-            Strike(down, 1, rest, r, ref pos, ref v);
-            Strike(up, 2, rest, r, ref pos, ref v);
+            Strike(down, 1, rest, r, wall, gateHalf, ref pos, ref v);
+            Strike(up, 2, rest, r, wall, gateHalf, ref pos, ref v);
 
             if (Mathf.Abs(pos.x) > halfX - r)
             {
@@ -194,9 +195,11 @@ public class PhysicSimulate : MonoBehaviour
 
     /// <summary>
     /// Separates the puck from a paddle it overlaps and, when they close on each other, bounces it
-    /// off the paddle with the paddle's own velocity added (id 1 the lower paddle, 2 the upper).
+    /// off the paddle with the paddle's own velocity added (id 1 the lower paddle, 2 the upper). A
+    /// puck that the separation would push past a wall (wall.x across, wall.z beside the gates) slides
+    /// along that wall instead, so that no wall puts it back against the paddle.
     /// </summary>
-    void Strike(HandleBlock paddle, int id, float rest, float r, ref Vector3 pos, ref Vector3 v)
+    void Strike(HandleBlock paddle, int id, float rest, float r, Vector3 wall, float gateHalf, ref Vector3 pos, ref Vector3 v)
     {
         Vector3 u = paddle.velocity;
         Vector3 at = paddle.transform.position - u * rest;
@@ -213,6 +216,14 @@ public class PhysicSimulate : MonoBehaviour
         {
             nx = dx / dist;
             nz = dz / dist;
+        }
+        if (Mathf.Abs(at.x + nx * reach) > wall.x)
+        {
+            Slide(ref nx, ref nz, at.x, at.z, reach, wall.x, wall.z);
+        }
+        else if (Mathf.Abs(at.x + nx * reach) >= gateHalf && Mathf.Abs(at.z + nz * reach) > wall.z)
+        {
+            Slide(ref nz, ref nx, at.z, at.x, reach, wall.z, wall.x);
         }
         pos.x = at.x + nx * reach;
         pos.z = at.z + nz * reach;
@@ -233,6 +244,18 @@ public class PhysicSimulate : MonoBehaviour
         {
             soundName = "fx_hit" + id;
         }
+    }
+
+    /// <summary>
+    /// Turns a push-out direction (n across the wall at ±limit, along it; a and aAlong the paddle's
+    /// centre) so that the puck ends against that wall at reach from the centre: on the side it was
+    /// along the wall, unless the other wall (±otherLimit) leaves no room there, as in a corner.
+    /// </summary>
+    static void Slide(ref float n, ref float along, float a, float aAlong, float reach, float limit, float otherLimit)
+    {
+        n = ((n < 0 ? -limit : limit) - a) / reach;
+        float side = Mathf.Sqrt(1 - n * n) * (along < 0 ? -1 : 1);
+        along = Mathf.Abs(aAlong + side * reach) > otherLimit ? -side : side;
     }
 
     /// <summary>

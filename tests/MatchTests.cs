@@ -207,50 +207,69 @@ public class MatchTests
 	}
 }
 
-/// <summary>The match's lights and camera (issue 4), read off the engine's objects.</summary>
+/// <summary>The match's lights and camera (issue 4) and a pinned puck (issue 9.3), read off the engine's objects.</summary>
 [Collection("InProcess")]
-public class MatchInProcessTests
+public class MatchInProcessTests : IDisposable
 {
+	readonly string oldData = Environment.GetEnvironmentVariable("HOCKEY_DATA");
+	readonly TextWriter oldOut = TextPlayer.Out;
+	readonly StringWriter output = new StringWriter();
+
+	public MatchInProcessTests()
+	{
+		Environment.SetEnvironmentVariable("HOCKEY_DATA", Path.Combine(Path.GetTempPath(), "hockey-match-" + Guid.NewGuid().ToString("N")));
+		TextPlayer.Reset();
+		Program.Register();
+		TextPlayer.Out = output;
+	}
+
+	public void Dispose()
+	{
+		TextPlayer.Reset();
+		TextPlayer.Out = oldOut;
+		Environment.SetEnvironmentVariable("HOCKEY_DATA", oldData);
+	}
+
 	static Color Glow(string wall) { return GameObject.Find("Scene_01_border(Clone)").transform.FindChild(wall + "/Glow").GetComponent<WallGlow>().GetGlowColor(); }
 
 	[Fact] // Job 4: a wall hit sounds and lights that wall in the difficulty's tint; the camera looks around and back
 	public void WallHitGlowsInTheTintAndTheCameraLooksAround()
 	{
-		string oldData = Environment.GetEnvironmentVariable("HOCKEY_DATA");
-		TextWriter oldOut = TextPlayer.Out;
-		var output = new StringWriter();
-		Environment.SetEnvironmentVariable("HOCKEY_DATA", Path.Combine(Path.GetTempPath(), "hockey-match-" + Guid.NewGuid().ToString("N")));
-		try
-		{
-			TextPlayer.Reset();
-			Program.Register();
-			TextPlayer.Out = output;
-			AbsGame.builder = new AbsGame.GameBuilder(false, 2, 1);   // Medium against the AI
-			Loading.Load(Loading.GOTO_GAME);
-			TextPlayer.Command("wait 6");
-			Game.Instance.GetBall().velocity = new Vector3(20, 0, 0);
-			for (int i = 0; i < 30 && !output.ToString().Contains("♪ fx_hitwall"); i++) TextPlayer.Frame();
-			Assert.Contains("♪ fx_hitwall", output.ToString());
-			Assert.Equal(new Color(1f, 0.9f, 0.2f, 1f), Glow("Wall_Right"));
-			Assert.Equal(new Color(1f, 0.9f, 0.2f, 0.2f), Glow("Wall_Left"));
-			// After a goal's replay its light flashes for 0.1 s, then every glow is back at rest.
-			Game.Instance.GetBall().transform.position = new Vector3(0, 0, -10.5f);
-			Game.Instance.GetBall().velocity = new Vector3(0, 0, -20);
-			TextPlayer.Command("wait 6");
-			Assert.Equal(new Color(1f, 0.9f, 0.2f, 0.2f), Glow("Wall_Right"));
+		AbsGame.builder = new AbsGame.GameBuilder(false, 2, 1);   // Medium against the AI
+		Loading.Load(Loading.GOTO_GAME);
+		TextPlayer.Command("wait 6");
+		Game.Instance.GetBall().velocity = new Vector3(20, 0, 0);
+		for (int i = 0; i < 30 && !output.ToString().Contains("♪ fx_hitwall"); i++) TextPlayer.Frame();
+		Assert.Contains("♪ fx_hitwall", output.ToString());
+		Assert.Equal(new Color(1f, 0.9f, 0.2f, 1f), Glow("Wall_Right"));
+		Assert.Equal(new Color(1f, 0.9f, 0.2f, 0.2f), Glow("Wall_Left"));
+		// After a goal's replay its light flashes for 0.1 s, then every glow is back at rest.
+		Game.Instance.GetBall().transform.position = new Vector3(0, 0, -10.5f);
+		Game.Instance.GetBall().velocity = new Vector3(0, 0, -20);
+		TextPlayer.Command("wait 6");
+		Assert.Equal(new Color(1f, 0.9f, 0.2f, 0.2f), Glow("Wall_Right"));
 
-			Transform camera = Camera.main.transform;
-			Quaternion home = camera.rotation;
-			foreach (string command in new[] { "click Btn_LookAround", "touch down 240 400", "touch move 300 300" }) TextPlayer.Command(command);
-			Assert.NotEqual(home, camera.rotation);
-			TextPlayer.Command("click Btn_LookAround");
-			Assert.Equal(home, camera.rotation);
-		}
-		finally
-		{
-			TextPlayer.Reset();
-			TextPlayer.Out = oldOut;
-			Environment.SetEnvironmentVariable("HOCKEY_DATA", oldData);
-		}
+		Transform camera = Camera.main.transform;
+		Quaternion home = camera.rotation;
+		foreach (string command in new[] { "click Btn_LookAround", "touch down 240 400", "touch move 300 300" }) TextPlayer.Command(command);
+		Assert.NotEqual(home, camera.rotation);
+		TextPlayer.Command("click Btn_LookAround");
+		Assert.Equal(home, camera.rotation);
+	}
+
+	[Fact] // Rule (issue 9.3): a puck is never held between a paddle and a wall, not even by the AI pressing it into its corner
+	public void PuckInTheAisCornerSqueezesOut()
+	{
+		AbsGame.builder = new AbsGame.GameBuilder(false, 0, 1);   // Rookie
+		Loading.Load(Loading.GOTO_GAME);
+		TextPlayer.Command("wait 6");
+		HandleBlock ai = Game.Instance.GetHandle(true);
+		Transform puck = Game.Instance.GetBall().transform;
+		puck.position = new Vector3(-5.5f, puck.position.y, 11.5f);
+		ai.transform.position = new Vector3(-5.21f, ai.transform.position.y, 11.21f);   // at rest, as far into the corner as it goes
+		ai.MoveToPos(ai.transform.position, InputManager.MoveState.AiMove);
+		TextPlayer.Command("touch down 240 100");   // the first move sets the AI playing
+		TextPlayer.Command("wait 2");
+		Assert.True(puck.position.z < 9, "the puck is still in the corner: " + puck.position);
 	}
 }
