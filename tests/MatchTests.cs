@@ -32,7 +32,7 @@ public class MatchTests
 		foreach (string line in output.Replace("\r", "").Split('\n'))
 		{
 			bool pos = line.StartsWith("puck:") || line.StartsWith("Player_");
-			bool body = line.StartsWith("label ") || line.StartsWith("sprite ") || line.StartsWith("panels:");
+			bool body = Play.Shown(line) || line.StartsWith("panels:");
 			if (!pos && !body) { inLook = false; continue; }
 			if (!inLook || (body && tail)) { looks.Add(""); tail = false; }
 			inLook = true;
@@ -147,7 +147,8 @@ public class MatchTests
 			+ "click Btn_4_Resume; wait 0.2; click Btn_LookAround; look; touch move 240 300; wait 1; look; click Btn_LookAround; wait 0.2; look; "
 			+ "wait 4.5; look; key Escape; look; click Btn_Replay; look; wait 4; touch down 240 300; wait 0.2; look; click Btn_Pause; click Btn_5_Quit; wait 3; look");
 		List<string> looks = Looks(output);
-		Assert.Contains("btn_cemar", looks[0]);                       // not while the camera swings in
+		Assert.Contains("♪ fx_start\n♪ fx_button\nlabel ", output);   // the click reaches GameUI,
+		Assert.Contains("btn_cemar", looks[0]);                       // which refuses while the camera swings in
 		Assert.Contains("panels: pnPause\n", looks[1]);
 		Assert.Equal(looks[1], looks[2]);                             // time stands still
 		Assert.Contains("Btn_1_Sound/sound_close: closed\n", looks[3]);

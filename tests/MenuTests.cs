@@ -35,7 +35,7 @@ public class MenuTests
 		string current = "";
 		foreach (string line in output.Split('\n'))
 		{
-			if (line.StartsWith("label ") || line.StartsWith("sprite ")) current += line + "\n";
+			if (Play.Shown(line)) current += line + "\n";
 			else if (line.StartsWith("panels:")) { looks.Add(current + line + "\n"); current = null; }
 			else if (current == null && Regex.IsMatch(line, "^(puck:|Player_|paddle )")) looks[looks.Count - 1] += line + "\n";
 			else current = "";
@@ -67,7 +67,7 @@ public class MenuTests
 	{
 		var play = new Play();
 		List<string> looks = Looks(Run(play, "look; wait 6; look; click Btn_2_Daily; look"));
-		Assert.Equal("sprite Loading/Background: bg_loading\npanels:\n", looks[0]);
+		Assert.Equal("sprite Loading/Background: bg_loading\nslider Loading/Bar: 0.00\npanels:\n", looks[0]);
 		Assert.Contains("CoinGroup/Lb_Coin: 0\n", looks[1]);
 		Assert.EndsWith("panels: pnMain\n", looks[1]);
 		Assert.Contains("CoinGroup/Lb_Coin: 1000\n", looks[2]);
@@ -99,7 +99,7 @@ public class MenuTests
 		List<string> looks = Looks(Run(new Play(), "wait 6; click MainBtn_0; click LevelBtn_3; look; key Escape; click LevelBtn_0; look; "
 			+ "wait 2; look; click Btn_Pause; click Btn_5_Quit; wait 3; key Escape; key Escape; click MainBtn_4; wait 2; look"));
 		Shows(looks[0], "LevelBtn_0: level_0\n", "LevelBtn_1: level_12\n", "LevelBtn_4: level_42\n", "Lb_Unlock: Pass the \"Rookie\" to unlock this level\n");
-		Assert.Equal("sprite Loading/Background: bg_loading\npanels:\n", looks[1]);
+		Assert.Equal("sprite Loading/Background: bg_loading\nslider Loading/Bar: 0.00\npanels:\n", looks[1]);
 		Assert.Contains("Player_up: 0.00 0.00 8.40", looks[2]);
 		Assert.DoesNotContain("Lb_AllScore", looks[2]);
 		Assert.Contains("label GameUI/Lb_AllScore: 0 : 0\n", looks[3]);

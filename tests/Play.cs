@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -44,13 +45,16 @@ public class Play
 		return File.ReadAllLines(file).Select(line => line.Split('\t')).Where(p => p[1] == key).Select(p => p[2]).FirstOrDefault();
 	}
 
+	/// <summary>A line of `look` that shows a widget: its text, sprite, colour, slider value or anchor offset.</summary>
+	public static bool Shown(string line) { return Regex.IsMatch(line, "^(label|sprite|colour|slider|anchor) "); }
+
 	/// <summary>The lines of the last `look` in the output.</summary>
 	public static string[] LastLook(string output)
 	{
 		string[] lines = output.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
 		int end = Array.FindLastIndex(lines, l => l.StartsWith("panels:"));
 		int start = end;
-		while (start > 0 && (lines[start - 1].StartsWith("label ") || lines[start - 1].StartsWith("sprite "))) start--;
+		while (start > 0 && Shown(lines[start - 1])) start--;
 		return lines.Skip(start).Take(end - start + 1).Concat(lines.Skip(end + 1).TakeWhile(l => l.StartsWith("puck") || l.StartsWith("Player_") || l.StartsWith("paddle "))).ToArray();
 	}
 }

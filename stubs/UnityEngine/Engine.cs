@@ -35,6 +35,7 @@ namespace UnityEngine
 		internal static double time, realtime;
 		internal static float deltaTime, timeScale = 1;
 		internal static KeyCode? keyUp;
+		internal static Action input;
 		internal static string nextScene;
 		internal static AsyncOperation nextOperation;
 
@@ -258,8 +259,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: Start for new scripts, Update, coroutines and Invokes that are due,
-		/// LateUpdate, then the end of the frame (pending Destroy, pending scene load).
+		/// One frame: Start for new scripts, the player's input, Update, coroutines and Invokes that
+		/// are due, LateUpdate, then the end of the frame (pending scene load, pending Destroy).
 		/// </summary>
 		internal static void Frame()
 		{
@@ -274,6 +275,9 @@ namespace UnityEngine
 					b.started = true;
 					Message(b, "Start");
 				}
+			Action given = input;
+			input = null;
+			if (given != null) given();
 			foreach (MonoBehaviour b in all) if (Runs(b) && b.started) Message(b, "Update");
 
 			foreach (Coroutine c in coroutines.ToArray())
@@ -295,13 +299,13 @@ namespace UnityEngine
 
 			foreach (MonoBehaviour b in all) if (Runs(b) && b.started) Message(b, "LateUpdate");
 
+			if (nextScene != null) LoadScene();
 			while (toDestroy.Count > 0)
 			{
 				Object o = toDestroy[0];
 				toDestroy.RemoveAt(0);
 				DestroyNow(o);
 			}
-			if (nextScene != null) LoadScene();
 			keyUp = null;
 		}
 
@@ -359,6 +363,7 @@ namespace UnityEngine
 			deltaTime = 0;
 			timeScale = 1;
 			keyUp = null;
+			input = null;
 			nextScene = null;
 			PlayerPrefs.Forget();
 			Random.Reseed();

@@ -52,7 +52,7 @@ namespace UnityEngine
 					return;
 				case "click":
 					if (rest.Length == 0) break;
-					Click(rest);
+					Engine.input = () => Click(rest);
 					Frame();
 					return;
 				case "key":
@@ -68,20 +68,20 @@ namespace UnityEngine
 					if (!fingers.TryGetValue(index, out finger)) fingers[index] = finger = new FingerGestures.Finger(index);
 					var position = new Vector2(a, b);
 					finger.Position = position;
-					if (w[1] == "down") Broadcast("OnFingerDown", new FingerDownEvent(finger, position));
-					else if (w[1] == "move") Broadcast("OnFingerMove", new FingerMotionEvent(finger, position));
-					else if (w[1] == "up") Broadcast("OnFingerUp", new FingerUpEvent(finger, position));
+					if (w[1] == "down") Engine.input = () => Broadcast("OnFingerDown", new FingerDownEvent(finger, position));
+					else if (w[1] == "move") Engine.input = () => Broadcast("OnFingerMove", new FingerMotionEvent(finger, position));
+					else if (w[1] == "up") Engine.input = () => Broadcast("OnFingerUp", new FingerUpEvent(finger, position));
 					else break;
 					Frame();
 					return;
 				case "drag":
 					if (w.Length != 3 || !Number(w[1], out a) || !Number(w[2], out b)) break;
-					Broadcast("OnDrag", new DragGesture(new Vector2(a, b)));
+					Engine.input = () => Broadcast("OnDrag", new DragGesture(new Vector2(a, b)));
 					Frame();
 					return;
 				case "swipe":
 					if (w.Length != 3 || (w[1] != "up" && w[1] != "down") || !Number(w[2], out a)) break;
-					Broadcast("OnSwipe", new SwipeGesture(w[1] == "up" ? FingerGestures.SwipeDirection.Up : FingerGestures.SwipeDirection.Down, a));
+					Engine.input = () => Broadcast("OnSwipe", new SwipeGesture(w[1] == "up" ? FingerGestures.SwipeDirection.Up : FingerGestures.SwipeDirection.Down, a));
 					Frame();
 					return;
 				case "push":
@@ -143,11 +143,11 @@ namespace UnityEngine
 			return list;
 		}
 
-		/// <summary>What `look` calls the puck ("Ball" or a name with "puck"), Player_down or Player_up.</summary>
+		/// <summary>What `look` calls the puck (a root object "Ball" or with "puck" in its name), Player_down or Player_up.</summary>
 		static GameObject Tracked(string role)
 		{
 			foreach (GameObject go in Visible())
-				if (role == "puck" ? go.name == "Ball" || go.name.IndexOf("puck", StringComparison.OrdinalIgnoreCase) >= 0
+				if (role == "puck" ? go.transform.parent == null && (go.name == "Ball" || go.name.IndexOf("puck", StringComparison.OrdinalIgnoreCase) >= 0)
 					: go.name == role && (role == "Player_down" || role == "Player_up")) return go;
 			return null;
 		}
@@ -161,6 +161,13 @@ namespace UnityEngine
 				{
 					if (c is UILabel && ((UILabel)c).enabled) Out.WriteLine("label " + go.transform.Path + ": " + OneLine(((UILabel)c).text));
 					else if (c is UISprite && ((UISprite)c).enabled) Out.WriteLine("sprite " + go.transform.Path + ": " + OneLine(((UISprite)c).spriteName));
+					var widget = c as UIWidget;
+					var anchor = c as UIAnchor;
+					if (widget != null && widget.enabled && !widget.color.Equals(Color.white))
+						Out.WriteLine("colour " + go.transform.Path + ": " + Fixed(widget.color.r, widget.color.g, widget.color.b, widget.color.a));
+					else if (c is UISlider) Out.WriteLine("slider " + go.transform.Path + ": " + Fixed(((UISlider)c).value));
+					else if (anchor != null && (anchor.relativeOffset.x != 0 || anchor.relativeOffset.y != 0))
+						Out.WriteLine("anchor " + go.transform.Path + ": " + Fixed(anchor.relativeOffset.x, anchor.relativeOffset.y));
 				}
 				if (go.name.StartsWith("pn")) panels.Add(go.name);
 			}
@@ -170,20 +177,20 @@ namespace UnityEngine
 				GameObject go = Tracked(role);
 				if (go == null) continue;
 				Vector3 p = go.transform.position;
-				Out.WriteLine(role + ": " + Fixed(p.x) + " " + Fixed(p.y) + " " + Fixed(p.z));
+				Out.WriteLine(role + ": " + Fixed(p.x, p.y, p.z));
 			}
 			// A challenge level's paddles keep their prefab names.
 			foreach (GameObject go in Visible())
 			{
 				if (go.transform.parent != null || !go.name.Contains("_handle")) continue;
 				Vector3 p = go.transform.position;
-				Out.WriteLine("paddle " + go.name + ": " + Fixed(p.x) + " " + Fixed(p.y) + " " + Fixed(p.z));
+				Out.WriteLine("paddle " + go.name + ": " + Fixed(p.x, p.y, p.z));
 			}
 		}
 
-		static string Fixed(float v)
+		static string Fixed(params float[] values)
 		{
-			return (Math.Round(v, 2) == 0 ? 0 : v).ToString("F2", CultureInfo.InvariantCulture);
+			return string.Join(" ", Array.ConvertAll(values, v => (Math.Round(v, 2) == 0 ? 0 : v).ToString("F2", CultureInfo.InvariantCulture)));
 		}
 
 		static string OneLine(string s) { return (s ?? "").Replace("\r", "").Replace("\n", "\\n"); }
