@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using jalriNor.Excel;
 using Microsoft.Data.Sqlite;
 using Xunit;
@@ -36,21 +35,15 @@ public class DataTests : IDisposable
 		public void Sql(string sql, params object[] values) { orm.sqliteHelper.ExecuteNonQuery(sql, values); }
 	}
 
-	static T Call<T>(ConfigData data, string method, params object[] args)
-	{
-		MethodInfo info = typeof(ConfigData).GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		return (T)info.Invoke(data, args);
-	}
-
 	[Fact]
 	public void FirstStartSeedsEveryTable()
 	{
 		Assert.False(File.Exists(Path.Combine(dir, "test.db")));
 		ConfigData data = new ConfigData();
 		Assert.True(File.Exists(Path.Combine(dir, "test.db")));
-		Assert.Equal(6, Call<List<CashShop>>(data, "GetCashShopList").Count);
-		Assert.Equal(7, Call<List<DaliyReward>>(data, "GetDailyList").Count);
-		List<ItemShop> items = Call<List<ItemShop>>(data, "GetDartShopList");
+		Assert.Equal(6, data.GetCashShopList().Count);
+		Assert.Equal(7, data.GetDailyList().Count);
+		List<ItemShop> items = data.GetDartShopList();
 		Assert.Equal(29, items.Count);
 		Assert.Equal("puck_04", items[0].id);
 		Assert.True(items[0].got && items[0].display);
@@ -68,24 +61,10 @@ public class DataTests : IDisposable
 		Assert.NotNull(data.GetGroupMap("map_03"));
 	}
 
-	[Fact]
-	public void BoughtItemsAndLevelProgressSurviveAReopen()
+	[Fact] // Level progress after a reopen: LevelTests
+	public void BoughtItemsSurviveAReopen()
 	{
-		ConfigData data = new ConfigData();
-		data.GotItem("puck_03");
-		LevelConfig level = data.GetLevelList()[2];
-		level.unlocked = true;
-		level.stars = 2;
-		Call<object>(data, "UpdateLevel", level);
-
-		ConfigData.Model model = new ConfigData.Model();
-		ItemShop item = model.SelectAll<ItemShop>().Find(i => i.id == "puck_03");
-		Assert.True(item.got && item.display);
-		List<LevelConfig> levels = model.SelectAll<LevelConfig>();
-		Assert.Equal(3, levels[2].num);
-		Assert.True(levels[2].unlocked);
-		Assert.Equal(2, levels[2].stars);
-		Assert.False(levels[3].unlocked);
+		new ConfigData().GotItem("puck_03");
 		Assert.True(new ConfigData().HasItem("puck_03"));
 	}
 

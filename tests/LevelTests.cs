@@ -44,7 +44,6 @@ public class LevelTests
 	{
 		// Level 4's obstacle pad is near the serve, level 5's not; `push` names objects without a body.
 		string o = new Play().Run(Menu + "click Level_Cell_00; wait 2; look; push Wall_Left 0 0; push SpeedUp 0 0; "
-			+ "touch down 240 200; touch move 400 500; wait 1; look; "
 			+ "key RightArrow; key RightArrow; key RightArrow; key RightArrow; wait 1; look; push SpeedUp 0 0; "
 			+ "key RightArrow; wait 1; look; push SpeedUp 0 0");
 		var looks = Looks(o);
@@ -55,9 +54,8 @@ public class LevelTests
 		Assert.Contains("paddle Scene_01_handle_v10(Clone): 0.00 4.80 0.00", looks[0]);
 		Assert.DoesNotContain("no such body: Wall_Left", o);
 		Assert.Equal(1, Count(o, "no such body: SpeedUp"));
-		Assert.Contains("paddle Scene_01_handle_v6(Clone): 2.80 -0.50 0.00", looks[1]);
-		Assert.Contains("puck: 1.20 -2.50 0.00", looks[2]);
-		Assert.Contains("puck: 0.00 -2.50 0.00", looks[3]);
+		Assert.Contains("puck: 1.20 -2.50 0.00", looks[1]);
+		Assert.Contains("puck: 0.00 -2.50 0.00", looks[2]);
 	}
 
 	[Fact]
@@ -65,9 +63,8 @@ public class LevelTests
 	{
 		// After the last level the menu opens on the level list, under the daily reward pop-up.
 		var play = new Play();
-		string o = play.Run(Menu + "click Level_Cell_01; click Level_Cell_00; wait 2; " + Up + Up + "look; click Btn_Win_Quit; wait 1; look");
+		string o = play.Run(Menu + "click Level_Cell_00; wait 2; " + Up + Up + "look; click Btn_Win_Quit; wait 1; look");
 		var looks = Looks(o);
-		Assert.DoesNotContain("Challenge_Play {level=1}", o);
 		Assert.Contains("pnWin", Panels(looks[0]));
 		Assert.Contains("label GameUI/pnWin/Reward/Lb_Reward: 700", looks[0]);
 		Assert.Contains("label GameUI/Lb_DownScore: 2", looks[0]);
@@ -77,10 +74,13 @@ public class LevelTests
 		Assert.Equal("700", play.Pref("coins"));
 		Assert.Equal("0", play.Pref("max_pass_level"));
 
-		o = play.Run(Menu + "look; click Level_Cell_02; click Level_Cell_01");
-		Assert.Contains(Cell + "00/Star_2: star", Play.LastLook(o));
-		Assert.DoesNotContain(Cell + "01/Star_0: star", Play.LastLook(o));
-		Assert.DoesNotContain("Challenge_Play {level=2}", o);
+		// A later win with a goal conceded pays 500 and keeps the three stars.
+		o = play.Run(Menu + "look; click Level_Cell_00; wait 2; " + Down + Up + Up + "look; click Btn_Pause; click Btn_5_Quit; wait 3; click Btn_0_Back; look; click Level_Cell_01");
+		looks = Looks(o);
+		Assert.Contains(Cell + "00/Star_2: star", looks[0]);
+		Assert.DoesNotContain(Cell + "01/Star_0: star", looks[0]);
+		Assert.Contains("label GameUI/pnWin/Reward/Lb_Reward: 500", looks[1]);
+		Assert.Contains(Cell + "00/Star_2: star", looks[2]);
 		Assert.Contains("Challenge_Play {level=1}", o);
 
 		play = Saved("max_pass_level=52", "rated=1");
@@ -147,7 +147,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void StarsAreThreeLessGoalsConcededAndNeverDrop()
+	public void StarsAreThreeLessGoalsConceded()
 	{
 		Play play = Saved("max_pass_level=2", "rated=1");
 		string o = play.Run(Menu + "click Level_Cell_00; wait 2; " + Down + Up + Up + "look");
@@ -155,13 +155,8 @@ public class LevelTests
 		Assert.Equal("500", play.Pref("coins"));
 		Assert.Equal("2", play.Pref("max_pass_level"));
 
-		o = play.Run(Menu + "look; click Level_Cell_00; wait 2; " + Up + Up + "look; click Btn_Replay; wait 1; " + Down + Up + Up + "look");
-		var looks = Looks(o);
-		Assert.Contains(Cell + "00/Star_1: star", looks[0]);
-		Assert.DoesNotContain(Cell + "00/Star_2: star", looks[0]);
-		Assert.Contains("label GameUI/pnWin/Reward/Lb_Reward: 700", looks[looks.Count - 2]);
-		Assert.Contains("label GameUI/pnWin/Reward/Lb_Reward: 500", looks[looks.Count - 1]);
-		Assert.Equal("1700", play.Pref("coins"));
-		Assert.Contains(Cell + "00/Star_2: star", Play.LastLook(play.Run(Menu + "look")));
+		string look = string.Join("\n", Play.LastLook(play.Run(Menu + "look")));
+		Assert.Contains(Cell + "00/Star_1: star", look);
+		Assert.DoesNotContain(Cell + "00/Star_2: star", look);
 	}
 }

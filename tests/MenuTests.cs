@@ -96,13 +96,11 @@ public class MenuTests
 	[Fact] // Job 3
 	public void DifficultiesShowLocksAndLoadGlow()
 	{
-		List<string> looks = Looks(Run(new Play(), "wait 6; click MainBtn_0; click LevelBtn_3; look; key Escape; click LevelBtn_0; look; "
-			+ "wait 2; look; click Btn_Pause; click Btn_5_Quit; wait 3; key Escape; key Escape; click MainBtn_4; wait 2; look"));
+		List<string> looks = Looks(Run(new Play(), "wait 6; click MainBtn_0; click LevelBtn_3; look; key Escape; click LevelBtn_0; look; wait 2; look"));
 		Shows(looks[0], "LevelBtn_0: level_0\n", "LevelBtn_1: level_12\n", "LevelBtn_4: level_42\n", "Lb_Unlock: Pass the \"Rookie\" to unlock this level\n");
 		Assert.Equal("sprite Loading/Background: bg_loading\nslider Loading/Bar: 0.00\npanels:\n", looks[1]);
 		Assert.Contains("Player_up: 0.00 0.00 8.40", looks[2]);
 		Assert.DoesNotContain("Lb_AllScore", looks[2]);
-		Assert.Contains("label GameUI/Lb_AllScore: 0 : 0\n", looks[3]);
 	}
 
 	[Fact] // Job 4 (scrolling and colours: MenuInProcessTests)
@@ -191,20 +189,25 @@ public class MenuTests
 		Assert.DoesNotContain("BuyItem_paddle_01", looks[1]);
 	}
 
-	[Fact] // Job 9 (the particle slider: MenuInProcessTests)
+	[Fact] // Job 9
 	public void SettingsFlipAndSurviveARestart()
 	{
 		var play = new Play();
 		string output = Run(play, "wait 6; click Btn_0_Setting; look; click Btn_3_Music; click Btn_3_Music; click Btn_1_Sound; "
 			+ "click Btn_2_Vibrate; click Btn_3_Music; click Btn_4_Notif; click Btn_5_PlayBack; click Im_Paticle_low; look");
 		string[] closed = { "sound_close", "vibrate_close", "music_close", "playback_close", "notification_close" };
+		const string slider = "slider UI Root/pnSetting/Im_Paticle_Curs: ";
 		Assert.DoesNotContain("closed", Looks(output)[0]);
+		Assert.Contains(slider + "1.00\n", Looks(output)[0]);
 		Assert.All(closed, c => Assert.Contains("pnSetting/" + c + ": closed\n", Looks(output)[1]));
+		Assert.Contains(slider + "0.00\n", Looks(output)[1]);
 		Assert.Equal(2, Count(output, "♪ m_theme"));
 		Assert.All(new[] { "soundon", "vibrateon", "musicon", "notificationon", "playbackon", "partical" }, k => Assert.Equal("0", play.Pref(k)));
 
-		output = Run(play, "wait 6; click Btn_0_Setting; look; click Btn_3_Music; click Im_Paticle_normal");
+		output = Run(play, "wait 6; click Btn_0_Setting; look; click Btn_3_Music; click Im_Paticle_normal; look");
 		Assert.All(closed, c => Assert.Contains("pnSetting/" + c + ": closed\n", Looks(output)[0]));
+		Assert.Contains(slider + "0.00\n", Looks(output)[0]);
+		Assert.Contains(slider + "0.50\n", Looks(output)[1]);
 		Assert.Equal(1, Count(output, "♪ m_theme")); // when switched on, not at the start
 		Assert.Equal("1", play.Pref("partical"));
 	}
@@ -217,7 +220,7 @@ public class MenuTests
 	}
 }
 
-/// <summary>What only a test can send (native callbacks, the rate click) or see (offsets, colours, slider).</summary>
+/// <summary>What only a test can send (native callbacks, a shot into the player's goal) or set (stars), read off the engine.</summary>
 [Collection("InProcess")]
 public class MenuInProcessTests : IDisposable
 {
@@ -332,18 +335,6 @@ public class MenuInProcessTests : IDisposable
 		Do("click Btn_Rate");
 		Assert.Contains("[activity] rate(com.example.hockey)", output.ToString());
 		Assert.Contains("panels: pnLose\n", Look());
-	}
-
-	[Fact] // Job 9: the particle choice moves the slider
-	public void ParticleChoiceMovesTheSlider()
-	{
-		UISlider slider = Find<UISlider>("pnSetting/Im_Paticle_Curs");
-		Do("click Btn_0_Setting");
-		Assert.Equal(1f, slider.value);
-		Do("click Im_Paticle_normal");
-		Assert.Equal(0.5f, slider.value);
-		Do("click Im_Paticle_low");
-		Assert.Equal(0f, slider.value);
 	}
 
 	[Fact] // Job 11

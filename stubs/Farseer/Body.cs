@@ -12,7 +12,7 @@ namespace FarseerPhysics.Dynamics
 		public FVector2 LinearVelocity { get; set; }
 		/// <summary>Not kept: with no contacts a sensor is like any other body.</summary>
 		public bool IsSensor { set { } }
-		public BodyType BodyType { get; set; }
+		public BodyType BodyType { get; set; } = BodyType.Dynamic;
 	}
 }
 

@@ -24,7 +24,6 @@ public class FSShapeComponent : MonoBehaviour
 
 public class FSBodyComponent : MonoBehaviour
 {
-	public BodyType Type = BodyType.Dynamic;
 	public bool allowRotate = true;
 
 	Body body;
@@ -40,7 +39,6 @@ public class FSBodyComponent : MonoBehaviour
 				Vector3 p = transform.position;
 				body = new Body();
 				body.Position = new FVector2(p.x, p.y);
-				body.BodyType = Type;
 				synced = body.Position;
 			}
 			return body;

@@ -52,15 +52,7 @@ namespace UnityEngine
 	{
 		public static int NameToLayer(string layerName)
 		{
-			switch (layerName)
-			{
-				case "Default": return 0;
-				case "TransparentFX": return 1;
-				case "Ignore Raycast": return 2;
-				case "Water": return 4;
-				case "UI": return 5;
-				default: return -1;
-			}
+			return layerName == "UI" ? 5 : -1;
 		}
 	}
 

@@ -25,8 +25,6 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object exists) { return exists != null; }
 
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
 		public static Object Instantiate(Object original) { return Clone(original, null, null); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)

@@ -1,16 +1,12 @@
 namespace jalriNor.Cs.Expressions
 {
 	/// <summary>
-	/// Base of expressions that evaluate to a value of type T; keeps the source text it was made
-	/// from.
+	/// Base of expressions that evaluate to a value of type T, made from their source text.
 	/// </summary>
 	public abstract class AbsValueExpression<T>
 	{
-		protected string expressionStr;
-
 		public AbsValueExpression(string expressionStr)
 		{
-			this.expressionStr = expressionStr;
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace jalriNor.Datas.Sqlites.Orm
 {
 	/// <summary>
 	/// Table operations on row classes: one table per class (named after it), one column per
-	/// public field or property that is not marked [Column(Ignore=true)].
+	/// public instance field.
 	/// </summary>
 	public interface IOrm
 	{

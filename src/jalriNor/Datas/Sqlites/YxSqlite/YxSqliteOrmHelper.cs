@@ -36,7 +36,7 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 		{
 			List<string> definitions = new List<string>();
 			foreach (Column column in GetColumns(typeof(T))) {
-				definitions.Add(Quote(column.Name) + " " + SqlType(column.Type) + (column.IsKey ? " PRIMARY KEY" : ""));
+				definitions.Add(Quote(column.Field.Name) + " " + SqlType(column.Field.FieldType) + (column.IsKey ? " PRIMARY KEY" : ""));
 			}
 			sqliteHelper.ExecuteNonQuery("CREATE TABLE IF NOT EXISTS " + Quote(typeof(T).Name) + " (" + string.Join(", ", definitions) + ")");
 		}
@@ -56,9 +56,9 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 			List<string> names = new List<string>();
 			string order = "rowid";
 			foreach (Column column in columns) {
-				names.Add(Quote(column.Name));
-				if (column.IsKey && SqlType(column.Type) == "INTEGER") {
-					order = Quote(column.Name);
+				names.Add(Quote(column.Field.Name));
+				if (column.IsKey && SqlType(column.Field.FieldType) == "INTEGER") {
+					order = Quote(column.Field.Name);
 				}
 			}
 			DataTable table = sqliteHelper.ExecuteQuery("SELECT " + string.Join(", ", names) + " FROM " + Quote(typeof(T).Name) + " ORDER BY " + order);
@@ -66,7 +66,7 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 			foreach (DataRow dataRow in table.Rows) {
 				T row = new T();
 				for (int i = 0; i < columns.Count; i++) {
-					columns[i].SetValue(row, FromDb(dataRow[i], columns[i].Type));
+					columns[i].Field.SetValue(row, FromDb(dataRow[i], columns[i].Field.FieldType));
 				}
 				rows.Add(row);
 			}
@@ -94,12 +94,12 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 				if (column.IsKey) {
 					key = column;
 				} else {
-					sets.Add(Quote(column.Name) + "=$p" + values.Count);
-					values.Add(ToDb(column.GetValue(data)));
+					sets.Add(Quote(column.Field.Name) + "=$p" + values.Count);
+					values.Add(ToDb(column.Field.GetValue(data)));
 				}
 			}
-			values.Add(ToDb(key.GetValue(data)));
-			return sqliteHelper.ExecuteNonQuery("UPDATE " + Quote(type.Name) + " SET " + string.Join(", ", sets) + " WHERE " + Quote(key.Name) + "=$p" + (values.Count - 1), values.ToArray());
+			values.Add(ToDb(key.Field.GetValue(data)));
+			return sqliteHelper.ExecuteNonQuery("UPDATE " + Quote(type.Name) + " SET " + string.Join(", ", sets) + " WHERE " + Quote(key.Field.Name) + "=$p" + (values.Count - 1), values.ToArray());
 		}
 
 		private void Insert(Type type, object data)
@@ -108,9 +108,9 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 			List<string> parameters = new List<string>();
 			List<object> values = new List<object>();
 			foreach (Column column in GetColumns(type)) {
-				names.Add(Quote(column.Name));
+				names.Add(Quote(column.Field.Name));
 				parameters.Add("$p" + values.Count);
-				values.Add(ToDb(column.GetValue(data)));
+				values.Add(ToDb(column.Field.GetValue(data)));
 			}
 			sqliteHelper.ExecuteNonQuery("INSERT INTO " + Quote(type.Name) + " (" + string.Join(", ", names) + ") VALUES (" + string.Join(", ", parameters) + ")", values.ToArray());
 		}
@@ -169,19 +169,6 @@ namespace jalriNor.Datas.Sqlites.YxSqlite
 		{
 			public FieldInfo Field;
 			public bool IsKey;
-
-			public string Name { get { return Field.Name; } }
-			public Type Type { get { return Field.FieldType; } }
-
-			public object GetValue(object row)
-			{
-				return Field.GetValue(row);
-			}
-
-			public void SetValue(object row, object value)
-			{
-				Field.SetValue(row, value);
-			}
 		}
 	}
 }

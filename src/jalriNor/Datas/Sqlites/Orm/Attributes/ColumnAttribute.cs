@@ -3,9 +3,9 @@ using System;
 namespace jalriNor.Datas.Sqlites.Orm.Attributes
 {
 	/// <summary>
-	/// Marks how a field or property of a row class is stored: IsPrimaryKey names the key column,
-	/// Ignore keeps the member out of the table, Upgrade flags the columns a data upgrade
-	/// rewrites.
+	/// Marks a member of a row class: IsPrimaryKey names the key column, which is all the ORM
+	/// reads; the row classes also label their shop data (Upgrade) and DataId, which is not a
+	/// column (Ignore).
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
 	public class ColumnAttribute : Attribute
