@@ -85,7 +85,7 @@ public class DataTests : IDisposable
 		LevelConfig level = model.SelectAll<LevelConfig>()[1];
 		Assert.Equal(500, level.reward);
 		Assert.True(level.unlocked);
-		Assert.Equal(0, level.stars);
+		Assert.Equal(3, level.stars);   // earned stars are kept
 		Assert.Contains(model.SelectAll<CashShop>(), c => c.id == "Cash_03" && c.num == 30000);
 		Assert.Equal("4", model.SelectAll<DbInfo>()[0].value);
 	}

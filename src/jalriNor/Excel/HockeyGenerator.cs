@@ -406,27 +406,27 @@ namespace jalriNor.Excel
 					// in locked.
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_x', 1, 3, 0, 'Border_01', 'a', 200, 500, 'True', 0)");
 				} else {
-					// unlocked is left out of the SET list, so a player's unlocked levels are
-					// kept. stars is in the list and is set to 0 on every version bump.
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_x', num=1, full_score=3, aiLevel=0, border='Border_01', obstacle='a', extr_reward=200, reward=500, stars=0 WHERE id='level_x' AND num=1");
+					// unlocked and stars are left out of the SET list, so a player's unlocked
+					// levels and earned stars are kept.
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_x', num=1, full_score=3, aiLevel=0, border='Border_01', obstacle='a', extr_reward=200, reward=500 WHERE id='level_x' AND num=1");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_x' AND num=2)");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_x', 2, 3, 0, 'Border_02', 'a', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_x', num=2, full_score=3, aiLevel=0, border='Border_02', obstacle='a', extr_reward=200, reward=500, stars=0 WHERE id='level_x' AND num=2");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_x', num=2, full_score=3, aiLevel=0, border='Border_02', obstacle='a', extr_reward=200, reward=500 WHERE id='level_x' AND num=2");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_x' AND num=3)");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_x', 3, 3, 0, 'Border_03', 'a', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_x', num=3, full_score=3, aiLevel=0, border='Border_03', obstacle='a', extr_reward=200, reward=500, stars=0 WHERE id='level_x' AND num=3");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_x', num=3, full_score=3, aiLevel=0, border='Border_03', obstacle='a', extr_reward=200, reward=500 WHERE id='level_x' AND num=3");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_x' AND num=4)");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_x', 4, 3, 0, 'Border_04', 'a', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_x', num=4, full_score=3, aiLevel=0, border='Border_04', obstacle='a', extr_reward=200, reward=500, stars=0 WHERE id='level_x' AND num=4");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_x', num=4, full_score=3, aiLevel=0, border='Border_04', obstacle='a', extr_reward=200, reward=500 WHERE id='level_x' AND num=4");
 				}
 				// From here on, ids are unique, so the key is id alone. The UPDATE also rewrites
 				// num, which means a changed play order here renumbers existing rows.
@@ -434,301 +434,301 @@ namespace jalriNor.Excel
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_1', 5, 3, 0, 'Border_01', 'Obstacle_1_1', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_1', num=5, full_score=3, aiLevel=0, border='Border_01', obstacle='Obstacle_1_1', extr_reward=200, reward=500, stars=0 WHERE id='level_1'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_1', num=5, full_score=3, aiLevel=0, border='Border_01', obstacle='Obstacle_1_1', extr_reward=200, reward=500 WHERE id='level_1'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_17')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_17', 6, 3, 0, 'Border_02', 'Obstacle_2_1', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_17', num=6, full_score=3, aiLevel=0, border='Border_02', obstacle='Obstacle_2_1', extr_reward=200, reward=500, stars=0 WHERE id='level_17'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_17', num=6, full_score=3, aiLevel=0, border='Border_02', obstacle='Obstacle_2_1', extr_reward=200, reward=500 WHERE id='level_17'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_27')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_27', 7, 3, 1, 'Border_03', 'Obstacle_3_1', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_27', num=7, full_score=3, aiLevel=1, border='Border_03', obstacle='Obstacle_3_1', extr_reward=200, reward=500, stars=0 WHERE id='level_27'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_27', num=7, full_score=3, aiLevel=1, border='Border_03', obstacle='Obstacle_3_1', extr_reward=200, reward=500 WHERE id='level_27'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_39')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_39', 8, 3, 1, 'Border_04', 'Obstacle_4_1', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_39', num=8, full_score=3, aiLevel=1, border='Border_04', obstacle='Obstacle_4_1', extr_reward=200, reward=500, stars=0 WHERE id='level_39'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_39', num=8, full_score=3, aiLevel=1, border='Border_04', obstacle='Obstacle_4_1', extr_reward=200, reward=500 WHERE id='level_39'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_18')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_18', 9, 3, 1, 'Border_02', 'Obstacle_2_2', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_18', num=9, full_score=3, aiLevel=1, border='Border_02', obstacle='Obstacle_2_2', extr_reward=200, reward=500, stars=0 WHERE id='level_18'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_18', num=9, full_score=3, aiLevel=1, border='Border_02', obstacle='Obstacle_2_2', extr_reward=200, reward=500 WHERE id='level_18'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_2')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_2', 10, 3, 1, 'Border_01', 'Obstacle_1_2', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_2', num=10, full_score=3, aiLevel=1, border='Border_01', obstacle='Obstacle_1_2', extr_reward=200, reward=500, stars=0 WHERE id='level_2'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_2', num=10, full_score=3, aiLevel=1, border='Border_01', obstacle='Obstacle_1_2', extr_reward=200, reward=500 WHERE id='level_2'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_28')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_28', 11, 5, 1, 'Border_03', 'Obstacle_3_2', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_28', num=11, full_score=5, aiLevel=1, border='Border_03', obstacle='Obstacle_3_2', extr_reward=200, reward=500, stars=0 WHERE id='level_28'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_28', num=11, full_score=5, aiLevel=1, border='Border_03', obstacle='Obstacle_3_2', extr_reward=200, reward=500 WHERE id='level_28'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_40')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_40', 12, 5, 1, 'Border_04', 'Obstacle_4_2', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_40', num=12, full_score=5, aiLevel=1, border='Border_04', obstacle='Obstacle_4_2', extr_reward=200, reward=500, stars=0 WHERE id='level_40'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_40', num=12, full_score=5, aiLevel=1, border='Border_04', obstacle='Obstacle_4_2', extr_reward=200, reward=500 WHERE id='level_40'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_29')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_29', 13, 5, 1, 'Border_03', 'Obstacle_3_3', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_29', num=13, full_score=5, aiLevel=1, border='Border_03', obstacle='Obstacle_3_3', extr_reward=200, reward=500, stars=0 WHERE id='level_29'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_29', num=13, full_score=5, aiLevel=1, border='Border_03', obstacle='Obstacle_3_3', extr_reward=200, reward=500 WHERE id='level_29'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_19')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_19', 14, 5, 1, 'Border_02', 'Obstacle_2_3', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_19', num=14, full_score=5, aiLevel=1, border='Border_02', obstacle='Obstacle_2_3', extr_reward=200, reward=500, stars=0 WHERE id='level_19'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_19', num=14, full_score=5, aiLevel=1, border='Border_02', obstacle='Obstacle_2_3', extr_reward=200, reward=500 WHERE id='level_19'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_3')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_3', 15, 5, 1, 'Border_01', 'Obstacle_1_3', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_3', num=15, full_score=5, aiLevel=1, border='Border_01', obstacle='Obstacle_1_3', extr_reward=200, reward=500, stars=0 WHERE id='level_3'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_3', num=15, full_score=5, aiLevel=1, border='Border_01', obstacle='Obstacle_1_3', extr_reward=200, reward=500 WHERE id='level_3'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_4')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_4', 16, 5, 1, 'Border_01', 'Obstacle_1_4', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_4', num=16, full_score=5, aiLevel=1, border='Border_01', obstacle='Obstacle_1_4', extr_reward=200, reward=500, stars=0 WHERE id='level_4'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_4', num=16, full_score=5, aiLevel=1, border='Border_01', obstacle='Obstacle_1_4', extr_reward=200, reward=500 WHERE id='level_4'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_20')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_20', 17, 5, 2, 'Border_02', 'Obstacle_2_4', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_20', num=17, full_score=5, aiLevel=2, border='Border_02', obstacle='Obstacle_2_4', extr_reward=200, reward=500, stars=0 WHERE id='level_20'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_20', num=17, full_score=5, aiLevel=2, border='Border_02', obstacle='Obstacle_2_4', extr_reward=200, reward=500 WHERE id='level_20'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_30')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_30', 18, 5, 2, 'Border_03', 'Obstacle_3_4', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_30', num=18, full_score=5, aiLevel=2, border='Border_03', obstacle='Obstacle_3_4', extr_reward=200, reward=500, stars=0 WHERE id='level_30'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_30', num=18, full_score=5, aiLevel=2, border='Border_03', obstacle='Obstacle_3_4', extr_reward=200, reward=500 WHERE id='level_30'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_41')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_41', 19, 5, 2, 'Border_04', 'Obstacle_4_3', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_41', num=19, full_score=5, aiLevel=2, border='Border_04', obstacle='Obstacle_4_3', extr_reward=200, reward=500, stars=0 WHERE id='level_41'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_41', num=19, full_score=5, aiLevel=2, border='Border_04', obstacle='Obstacle_4_3', extr_reward=200, reward=500 WHERE id='level_41'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_5')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_5', 20, 5, 2, 'Border_01', 'Obstacle_1_5', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_5', num=20, full_score=5, aiLevel=2, border='Border_01', obstacle='Obstacle_1_5', extr_reward=200, reward=500, stars=0 WHERE id='level_5'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_5', num=20, full_score=5, aiLevel=2, border='Border_01', obstacle='Obstacle_1_5', extr_reward=200, reward=500 WHERE id='level_5'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_9')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_9', 21, 5, 2, 'Border_01', 'Obstacle_1_9', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_9', num=21, full_score=5, aiLevel=2, border='Border_01', obstacle='Obstacle_1_9', extr_reward=200, reward=500, stars=0 WHERE id='level_9'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_9', num=21, full_score=5, aiLevel=2, border='Border_01', obstacle='Obstacle_1_9', extr_reward=200, reward=500 WHERE id='level_9'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_21')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_21', 22, 5, 2, 'Border_02', 'Obstacle_2_5', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_21', num=22, full_score=5, aiLevel=2, border='Border_02', obstacle='Obstacle_2_5', extr_reward=200, reward=500, stars=0 WHERE id='level_21'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_21', num=22, full_score=5, aiLevel=2, border='Border_02', obstacle='Obstacle_2_5', extr_reward=200, reward=500 WHERE id='level_21'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_31')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_31', 23, 5, 2, 'Border_03', 'Obstacle_3_5', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_31', num=23, full_score=5, aiLevel=2, border='Border_03', obstacle='Obstacle_3_5', extr_reward=200, reward=500, stars=0 WHERE id='level_31'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_31', num=23, full_score=5, aiLevel=2, border='Border_03', obstacle='Obstacle_3_5', extr_reward=200, reward=500 WHERE id='level_31'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_42')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_42', 24, 5, 2, 'Border_04', 'Obstacle_4_4', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_42', num=24, full_score=5, aiLevel=2, border='Border_04', obstacle='Obstacle_4_4', extr_reward=200, reward=500, stars=0 WHERE id='level_42'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_42', num=24, full_score=5, aiLevel=2, border='Border_04', obstacle='Obstacle_4_4', extr_reward=200, reward=500 WHERE id='level_42'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_11')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_11', 25, 5, 2, 'Border_01', 'Obstacle_1_11', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_11', num=25, full_score=5, aiLevel=2, border='Border_01', obstacle='Obstacle_1_11', extr_reward=200, reward=500, stars=0 WHERE id='level_11'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_11', num=25, full_score=5, aiLevel=2, border='Border_01', obstacle='Obstacle_1_11', extr_reward=200, reward=500 WHERE id='level_11'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_10')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_10', 26, 5, 2, 'Border_01', 'Obstacle_1_10', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_10', num=26, full_score=5, aiLevel=2, border='Border_01', obstacle='Obstacle_1_10', extr_reward=200, reward=500, stars=0 WHERE id='level_10'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_10', num=26, full_score=5, aiLevel=2, border='Border_01', obstacle='Obstacle_1_10', extr_reward=200, reward=500 WHERE id='level_10'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_22')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_22', 27, 5, 2, 'Border_02', 'Obstacle_2_6', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_22', num=27, full_score=5, aiLevel=2, border='Border_02', obstacle='Obstacle_2_6', extr_reward=200, reward=500, stars=0 WHERE id='level_22'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_22', num=27, full_score=5, aiLevel=2, border='Border_02', obstacle='Obstacle_2_6', extr_reward=200, reward=500 WHERE id='level_22'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_43')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_43', 28, 5, 2, 'Border_04', 'Obstacle_4_5', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_43', num=28, full_score=5, aiLevel=2, border='Border_04', obstacle='Obstacle_4_5', extr_reward=200, reward=500, stars=0 WHERE id='level_43'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_43', num=28, full_score=5, aiLevel=2, border='Border_04', obstacle='Obstacle_4_5', extr_reward=200, reward=500 WHERE id='level_43'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_32')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_32', 29, 5, 2, 'Border_03', 'Obstacle_3_6', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_32', num=29, full_score=5, aiLevel=2, border='Border_03', obstacle='Obstacle_3_6', extr_reward=200, reward=500, stars=0 WHERE id='level_32'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_32', num=29, full_score=5, aiLevel=2, border='Border_03', obstacle='Obstacle_3_6', extr_reward=200, reward=500 WHERE id='level_32'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_44')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_44', 30, 5, 3, 'Border_04', 'Obstacle_4_6', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_44', num=30, full_score=5, aiLevel=3, border='Border_04', obstacle='Obstacle_4_6', extr_reward=200, reward=500, stars=0 WHERE id='level_44'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_44', num=30, full_score=5, aiLevel=3, border='Border_04', obstacle='Obstacle_4_6', extr_reward=200, reward=500 WHERE id='level_44'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_6')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_6', 31, 5, 3, 'Border_01', 'Obstacle_1_6', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_6', num=31, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_6', extr_reward=200, reward=500, stars=0 WHERE id='level_6'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_6', num=31, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_6', extr_reward=200, reward=500 WHERE id='level_6'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_7')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_7', 32, 5, 3, 'Border_01', 'Obstacle_1_7', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_7', num=32, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_7', extr_reward=200, reward=500, stars=0 WHERE id='level_7'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_7', num=32, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_7', extr_reward=200, reward=500 WHERE id='level_7'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_23')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_23', 33, 5, 3, 'Border_02', 'Obstacle_2_7', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_23', num=33, full_score=5, aiLevel=3, border='Border_02', obstacle='Obstacle_2_7', extr_reward=200, reward=500, stars=0 WHERE id='level_23'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_23', num=33, full_score=5, aiLevel=3, border='Border_02', obstacle='Obstacle_2_7', extr_reward=200, reward=500 WHERE id='level_23'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_33')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_33', 34, 5, 3, 'Border_03', 'Obstacle_3_7', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_33', num=34, full_score=5, aiLevel=3, border='Border_03', obstacle='Obstacle_3_7', extr_reward=200, reward=500, stars=0 WHERE id='level_33'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_33', num=34, full_score=5, aiLevel=3, border='Border_03', obstacle='Obstacle_3_7', extr_reward=200, reward=500 WHERE id='level_33'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_12')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_12', 35, 5, 3, 'Border_01', 'Obstacle_1_12', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_12', num=35, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_12', extr_reward=200, reward=500, stars=0 WHERE id='level_12'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_12', num=35, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_12', extr_reward=200, reward=500 WHERE id='level_12'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_45')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_45', 36, 5, 3, 'Border_04', 'Obstacle_4_7', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_45', num=36, full_score=5, aiLevel=3, border='Border_04', obstacle='Obstacle_4_7', extr_reward=200, reward=500, stars=0 WHERE id='level_45'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_45', num=36, full_score=5, aiLevel=3, border='Border_04', obstacle='Obstacle_4_7', extr_reward=200, reward=500 WHERE id='level_45'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_34')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_34', 37, 5, 3, 'Border_03', 'Obstacle_3_8', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_34', num=37, full_score=5, aiLevel=3, border='Border_03', obstacle='Obstacle_3_8', extr_reward=200, reward=500, stars=0 WHERE id='level_34'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_34', num=37, full_score=5, aiLevel=3, border='Border_03', obstacle='Obstacle_3_8', extr_reward=200, reward=500 WHERE id='level_34'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_8')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_8', 38, 5, 3, 'Border_01', 'Obstacle_1_8', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_8', num=38, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_8', extr_reward=200, reward=500, stars=0 WHERE id='level_8'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_8', num=38, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_8', extr_reward=200, reward=500 WHERE id='level_8'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_13')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_13', 39, 5, 3, 'Border_01', 'Obstacle_1_13', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_13', num=39, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_13', extr_reward=200, reward=500, stars=0 WHERE id='level_13'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_13', num=39, full_score=5, aiLevel=3, border='Border_01', obstacle='Obstacle_1_13', extr_reward=200, reward=500 WHERE id='level_13'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_24')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_24', 40, 7, 3, 'Border_02', 'Obstacle_2_8', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_24', num=40, full_score=7, aiLevel=3, border='Border_02', obstacle='Obstacle_2_8', extr_reward=200, reward=500, stars=0 WHERE id='level_24'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_24', num=40, full_score=7, aiLevel=3, border='Border_02', obstacle='Obstacle_2_8', extr_reward=200, reward=500 WHERE id='level_24'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_35')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_35', 41, 7, 3, 'Border_03', 'Obstacle_3_9', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_35', num=41, full_score=7, aiLevel=3, border='Border_03', obstacle='Obstacle_3_9', extr_reward=200, reward=500, stars=0 WHERE id='level_35'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_35', num=41, full_score=7, aiLevel=3, border='Border_03', obstacle='Obstacle_3_9', extr_reward=200, reward=500 WHERE id='level_35'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_46')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_46', 42, 7, 4, 'Border_04', 'Obstacle_4_8', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_46', num=42, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_8', extr_reward=200, reward=500, stars=0 WHERE id='level_46'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_46', num=42, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_8', extr_reward=200, reward=500 WHERE id='level_46'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_36')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_36', 43, 7, 4, 'Border_03', 'Obstacle_3_10', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_36', num=43, full_score=7, aiLevel=4, border='Border_03', obstacle='Obstacle_3_10', extr_reward=200, reward=500, stars=0 WHERE id='level_36'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_36', num=43, full_score=7, aiLevel=4, border='Border_03', obstacle='Obstacle_3_10', extr_reward=200, reward=500 WHERE id='level_36'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_47')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_47', 44, 7, 4, 'Border_04', 'Obstacle_4_9', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_47', num=44, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_9', extr_reward=200, reward=500, stars=0 WHERE id='level_47'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_47', num=44, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_9', extr_reward=200, reward=500 WHERE id='level_47'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_14')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_14', 45, 7, 4, 'Border_01', 'Obstacle_1_14', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_14', num=45, full_score=7, aiLevel=4, border='Border_01', obstacle='Obstacle_1_14', extr_reward=200, reward=500, stars=0 WHERE id='level_14'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_14', num=45, full_score=7, aiLevel=4, border='Border_01', obstacle='Obstacle_1_14', extr_reward=200, reward=500 WHERE id='level_14'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_48')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_48', 46, 7, 4, 'Border_04', 'Obstacle_4_10', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_48', num=46, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_10', extr_reward=200, reward=500, stars=0 WHERE id='level_48'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_48', num=46, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_10', extr_reward=200, reward=500 WHERE id='level_48'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_25')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_25', 47, 7, 4, 'Border_02', 'Obstacle_2_9', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_25', num=47, full_score=7, aiLevel=4, border='Border_02', obstacle='Obstacle_2_9', extr_reward=200, reward=500, stars=0 WHERE id='level_25'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_25', num=47, full_score=7, aiLevel=4, border='Border_02', obstacle='Obstacle_2_9', extr_reward=200, reward=500 WHERE id='level_25'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_37')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_37', 48, 7, 4, 'Border_03', 'Obstacle_3_11', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_37', num=48, full_score=7, aiLevel=4, border='Border_03', obstacle='Obstacle_3_11', extr_reward=200, reward=500, stars=0 WHERE id='level_37'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_37', num=48, full_score=7, aiLevel=4, border='Border_03', obstacle='Obstacle_3_11', extr_reward=200, reward=500 WHERE id='level_37'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_49')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_49', 49, 7, 4, 'Border_04', 'Obstacle_4_11', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_49', num=49, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_11', extr_reward=200, reward=500, stars=0 WHERE id='level_49'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_49', num=49, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_11', extr_reward=200, reward=500 WHERE id='level_49'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_15')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_15', 50, 7, 4, 'Border_01', 'Obstacle_1_15', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_15', num=50, full_score=7, aiLevel=4, border='Border_01', obstacle='Obstacle_1_15', extr_reward=200, reward=500, stars=0 WHERE id='level_15'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_15', num=50, full_score=7, aiLevel=4, border='Border_01', obstacle='Obstacle_1_15', extr_reward=200, reward=500 WHERE id='level_15'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_38')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_38', 51, 7, 4, 'Border_03', 'Obstacle_3_12', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_38', num=51, full_score=7, aiLevel=4, border='Border_03', obstacle='Obstacle_3_12', extr_reward=200, reward=500, stars=0 WHERE id='level_38'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_38', num=51, full_score=7, aiLevel=4, border='Border_03', obstacle='Obstacle_3_12', extr_reward=200, reward=500 WHERE id='level_38'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_16')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_16', 52, 7, 4, 'Border_01', 'Obstacle_1_16', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_16', num=52, full_score=7, aiLevel=4, border='Border_01', obstacle='Obstacle_1_16', extr_reward=200, reward=500, stars=0 WHERE id='level_16'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_16', num=52, full_score=7, aiLevel=4, border='Border_01', obstacle='Obstacle_1_16', extr_reward=200, reward=500 WHERE id='level_16'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_26')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_26', 53, 7, 4, 'Border_02', 'Obstacle_2_10', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_26', num=53, full_score=7, aiLevel=4, border='Border_02', obstacle='Obstacle_2_10', extr_reward=200, reward=500, stars=0 WHERE id='level_26'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_26', num=53, full_score=7, aiLevel=4, border='Border_02', obstacle='Obstacle_2_10', extr_reward=200, reward=500 WHERE id='level_26'");
 				}
 				queryResult = yxSqliteHelper.ExecuteQuery("SELECT EXISTS(SELECT * FROM LevelConfig WHERE id='level_50')");
 				if ((long)queryResult.Rows [0] [0] == 0) {
 					yxSqliteHelper.ExecuteQuery("REPLACE INTO LevelConfig(id, num, full_score, aiLevel, border, obstacle, extr_reward, reward, unlocked, stars) VALUES ('level_50', 54, 7, 4, 'Border_04', 'Obstacle_4_12', 200, 500, 'False', 0)");
 				} else {
-					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_50', num=54, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_12', extr_reward=200, reward=500, stars=0 WHERE id='level_50'");
+					yxSqliteHelper.ExecuteQuery("UPDATE LevelConfig SET id='level_50', num=54, full_score=7, aiLevel=4, border='Border_04', obstacle='Obstacle_4_12', extr_reward=200, reward=500 WHERE id='level_50'");
 				}
 				// Commits the LevelConfig batch.
 				yxSqliteHelper.ExecuteNonQuery("end");
