@@ -41,7 +41,7 @@ public class ExitUI : AbsUI
 
     IEnumerator NoAdMove()
     {
-        for (var i = 0; i < FrameCount; ++i)
+        for (var i = 1; i <= FrameCount; ++i)
         {
             // Linear step from the with-ad offset toward the no-ad offset; with FrameCount 100,
             // frame 50 sits halfway between them. If FrameCount is zero or less, nothing moves.

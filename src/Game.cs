@@ -348,7 +348,7 @@ public class Game : AbsGame
     {
         bool upGoal = ball.transform.position.z < 0;
         isSkip = false;
-        ReleaseGoalParticle(new Vector3(0,0,upGoal ? -groundSize.z/2 : groundSize.z/2), new Quaternion(0,  upGoal ? 0 : 180, 0,0));
+        ReleaseGoalParticle(new Vector3(0,0,upGoal ? -groundSize.z/2 : groundSize.z/2), Quaternion.Euler(0, upGoal ? 0 : 180, 0));
         PhysicSimulate.Instance.Pause();
         yield return new WaitForSeconds(1);
         GameUI.Instance.ShowSKip(true);
@@ -363,7 +363,7 @@ public class Game : AbsGame
             ball.gameObject.SetActiveRecursively(false);
             if (!isSkip)
             {
-                ReleaseGoalParticle(new Vector3(0, 0, upGoal ? -groundSize.z / 2 : groundSize.z / 2), new Quaternion(0, upGoal ? 0 : 180, 0, 0));
+                ReleaseGoalParticle(new Vector3(0, 0, upGoal ? -groundSize.z / 2 : groundSize.z / 2), Quaternion.Euler(0, upGoal ? 0 : 180, 0));
                 yield return new WaitForSeconds(1.5f);
             }
             else
@@ -384,7 +384,7 @@ public class Game : AbsGame
 
         if (gameover)
         {
-            ReleaseWin(new Vector3(0, 0, win ? -groundSize.z / 2 : groundSize.z / 2), new Quaternion(0, win ? 0 : 180, 0, 0));
+            ReleaseWin(new Vector3(0, 0, win ? -groundSize.z / 2 : groundSize.z / 2), Quaternion.Euler(0, win ? 0 : 180, 0));
             SingletonScript<SoundManager>.Instance.PlayEffect(AbsGame.LastWin ? "fx_win" : "fx_lose", false);
             GameUI.Instance.GameOver(win, reward);
 

@@ -257,6 +257,7 @@ public class GameUI : MonoBehaviour
         pnLose.SetActiveRecursively(false);
         pnWin.SetActiveRecursively(false);
         pnPause.SetActiveRecursively(false);
+        TwoGameOver.SetActiveRecursively(false);
         goal.active = false;
         Time.timeScale = 1;
         DoodlePlatform.HideFeatureview();

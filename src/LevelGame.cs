@@ -248,8 +248,7 @@ public class LevelGame : AbsGame {
 				FlurryLogger.Instance.Level_Failed(levelId + 1);
 			}
 		}
-		// A non-zero w keeps this quaternion from being degenerate. 180 in y is not an angle here.
-		ReleaseGoalParticle(new Vector3(0, !result ? -groundSize : groundSize, 0), new Quaternion(0f, !result ? 0 : 180, 0f, 0f));
+		ReleaseGoalParticle(new Vector3(0, !result ? -groundSize : groundSize, 0), Quaternion.Euler(0f, !result ? 0 : 180, 0f));
 		GameUI.Instance.SetScore(upScore, downScore, ball.GetPos().Y > 0 ? -1 : 1);
 
 		DoodlePlatform.Vibrator();

@@ -61,7 +61,7 @@ public class UIManager : MonoBehaviour
 		uistack = new Stack<AbsUI>();
 		// Every change to the "coins" key rewrites all registered coin labels, so purchases and
 		// rewards need no explicit refresh.
-		GameContext.Instance.RegisterKvListener<int>("coins", (key, oldValue, newValue, message) => { RefreshCoin(); });
+		GameContext.Instance.RegisterKvListener<int>("coins", OnCoinsChanged);
 
 		// A value shorter than 4 characters is treated as never set, so the first-run timestamp is
 		// written once and kept afterwards.
@@ -524,7 +524,12 @@ public class UIManager : MonoBehaviour
 	{
 		UIActionHandler.Instance.onHandleAction -= OnHandleAction;
 		UnityHandler.Instance.onHandle -= OnHandle;
+		GameContext.Instance.UnregisterKvListener<int>("coins", OnCoinsChanged);
+	}
 
+	private void OnCoinsChanged(string key, int oldValue, int newValue, object[] message)
+	{
+		RefreshCoin();
 	}
 
 	internal void RefreshBuy()
@@ -549,8 +554,7 @@ public class UIManager : MonoBehaviour
 
 	internal void SpecialBuyed()
 	{
-		// Peek throws on an empty stack; here and in IsPeek the main panel is expected to be
-		// pushed already.
+		// Peek throws on an empty stack; here the main panel is expected to be pushed already.
 		if (uistack.Peek() == pnSpecial)
 		{
 			Back();
@@ -564,6 +568,6 @@ public class UIManager : MonoBehaviour
 
 	internal bool IsPeek(AbsUI ui)
 	{
-		return uistack.Peek() == ui;
+		return uistack.Count > 0 && uistack.Peek() == ui;
 	}
 }

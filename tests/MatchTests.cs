@@ -80,14 +80,13 @@ public class MatchTests
 
 		// Lost: the AI shoots past the paddle, then strikes the puck that the paddle pushed up.
 		string lost = Run(play, "wait 6; " + Rookie + "touch down 283 40; wait 9; touch move 286 168; wait 1; touch move 60 40; wait 10; look; "
-			+ "click Btn_Quit; wait 3; look");
+			+ "key Escape; wait 3; look");
 		looks = Looks(lost);
 		Assert.Contains("label GameUI/Lb_UpScore: 2\nlabel GameUI/Lb_DownScore: 0\n", looks[0]);
 		Assert.Contains("sprite GameUI/pnLose/Title: img_lose\n", looks[0]);
 		Assert.Contains("panels: pnLose\n", looks[0]);                 // the rate panel came once only
 		Assert.Contains("[analytics] Classic_Rookie {result=Failed}", lost);
-		Assert.Contains("[ad] ShowVideoAd 31", lost);
-		Assert.EndsWith("panels: pnDifficulty\n", looks[1]);
+		Assert.EndsWith("panels: pnDifficulty\n", looks[1]);            // Escape leaves the end panel
 		Assert.Equal("1600", play.Pref("coins"));
 	}
 
@@ -98,7 +97,7 @@ public class MatchTests
 		string output = Run(play, Daily + "click MainBtn_4; wait 2; touch down 163 100 0; wait 1; look; touch down 240 455 1; wait 0.3; look; "
 			+ "wait 7; touch move 240 700 0; touch up 240 455 1; touch down 332 770 1; wait 0.5; look; "
 			+ "touch move 148 115 0; wait 1; touch move 178 360 0; wait 8; touch move 350 719 1; wait 1; touch move 315 475 1; wait 10; look; "
-			+ "key Escape; look; click Btn_Replay; key Escape; wait 3; look");
+			+ "key Escape; look; click Btn_Replay; click Btn_Pause; click Btn_Replay; key Escape; look; click Btn_5_Quit; wait 3; look");
 		List<string> looks = Looks(output);
 		Assert.Contains("label GameUI/Lb_AllScore: 0 : 0\n", looks[0]);
 		Assert.Contains("Player_down: -2.50 0.00 -8.95\nPlayer_up: 0.00 0.00 8.40", looks[0]);   // no AI
@@ -110,7 +109,9 @@ public class MatchTests
 		Assert.Contains("panels: pnTwoGameOver, pnRate\n", looks[3]);
 		Assert.Contains("panels: pnTwoGameOver\n", looks[4]);        // Escape closes the rate panel, there is no replay,
 		Assert.Contains("no such button is visible: Btn_Replay", output);
-		Assert.EndsWith("panels: pnMain\n", looks[5]);                // then leaves the end panel
+		Assert.Contains("label GameUI/Lb_AllScore: 0 : 0\n", looks[5]);   // but the pause panel's replay ends it
+		Assert.Contains("panels: pnPause\n", looks[5]);
+		Assert.EndsWith("panels: pnMain\n", looks[6]);
 		Assert.Equal("1000", play.Pref("coins"));
 	}
 

@@ -317,9 +317,10 @@ public class MenuInProcessTests : IDisposable
 		Assert.Equal(coins + 8000 + 5000 + 5000, GameContext.Instance.coins);
 	}
 
-	[Fact] // Job 10: more games, and the rate prompt after the first lost match
+	[Fact] // Job 10: more games, and the rate prompt after the first lost match; the menu shown again keeps one coin listener
 	public void MoreGamesAndRateAskTheActivity()
 	{
+		int coinListeners = GameContext.Instance.GetListeners<int>("coins").Count;
 		Do("click MainBtn_3; click Btn_0_Setting; key Escape");
 		Assert.Contains("[activity] moreGames()", output.ToString());
 		Assert.True(GameContext.Instance.moregameclicked);
@@ -335,6 +336,8 @@ public class MenuInProcessTests : IDisposable
 		Do("click Btn_Rate");
 		Assert.Contains("[activity] rate(com.example.hockey)", output.ToString());
 		Assert.Contains("panels: pnLose\n", Look());
+		Do("click Btn_Quit; wait 3");
+		Assert.Equal(coinListeners, GameContext.Instance.GetListeners<int>("coins").Count);
 	}
 
 	[Fact] // Job 11
