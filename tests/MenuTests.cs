@@ -337,6 +337,7 @@ public class MenuInProcessTests : IDisposable
 		Assert.Contains("[activity] rate(com.example.hockey)", output.ToString());
 		Assert.Contains("panels: pnLose\n", Look());
 		Do("click Btn_Quit; wait 3");
+		Assert.Contains("[ad] ShowVideoAd 31", output.ToString());
 		Assert.Equal(coinListeners, GameContext.Instance.GetListeners<int>("coins").Count);
 	}
 
