@@ -197,12 +197,12 @@ public class Game : AbsGame
         {
             gameover = false;
         }
-        StartCoroutine("FUCK");
+        StartCoroutine("DelayContinue");
         InputManager.Instance.ResetAll();
 
     }
 
-    IEnumerator FUCK()
+    IEnumerator DelayContinue()
     {
         yield return 1;
         yield return 1;
@@ -400,8 +400,8 @@ public class Game : AbsGame
     IEnumerator DelayNewGame()
     {
         yield return new WaitForSeconds(1);
-        var fuck = ball.transform.position.z > 0;
-        ball.ResetPos(false, fuck, !fuck ? handleDown.transform.position : handleUp.transform.position);
+        var downScored = ball.transform.position.z > 0;
+        ball.ResetPos(false, downScored, !downScored ? handleDown.transform.position : handleUp.transform.position);
         if (OnStartGame != null)
         {
             OnStartGame();

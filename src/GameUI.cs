@@ -114,7 +114,7 @@ public class GameUI : MonoBehaviour
             B.runOnlyOnce = false;
             C.runOnlyOnce = false;
             A.relativeOffset.y = B.relativeOffset.y = C.relativeOffset.y = 3f;
-            StartCoroutine(FUCK());
+            StartCoroutine(DelayAnchorsRunOnce());
             lbAllScore.enabled = true;
         }
         else
@@ -129,7 +129,7 @@ public class GameUI : MonoBehaviour
     /// Each yield of a plain value waits one frame. After two frames the anchors go back to
     /// applying only once, keeping the new offset.
     /// </summary>
-    IEnumerator FUCK()
+    IEnumerator DelayAnchorsRunOnce()
     {
         yield return 1;
         yield return 1;

@@ -139,9 +139,9 @@ public class InputManager : MonoBehaviour
 
     bool Contain(FingerGestures.Finger finger)
     {
-        foreach (var fuck in downQueue)
+        foreach (var queued in downQueue)
         {
-            if (fuck.Index == finger.Index)
+            if (queued.Index == finger.Index)
             {
                 return true;
             }

@@ -73,10 +73,10 @@ public class LevelUI : AbsUI
         }
 
 
-        StartCoroutine(DIAO());
+        StartCoroutine(DelayScroll());
     }
 
-    IEnumerator DIAO()
+    IEnumerator DelayScroll()
     {
         // Waits one frame for layout, then scrolls 110 units per three levels passed.
         // max_pass_level 9 scrolls 330; the level is capped at 39, which scrolls 1430.

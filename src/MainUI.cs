@@ -17,7 +17,7 @@ public class MainUI : AbsUI
 	public UILabel lbTimer;
 	int timer;
 	bool showed;
-	float fuck;
+	float elapsed;
 	
 	public UIAnchor Bottom_Btns;
 
@@ -31,7 +31,7 @@ public class MainUI : AbsUI
 		
 		timer = (int)Singleton<ConfigData>.Instance.GetSpecialLeftTime();
 		showed = true;
-		fuck = 0;
+		elapsed = 0;
 		
 		RefreshSpecial();
 		
@@ -70,14 +70,14 @@ public class MainUI : AbsUI
 		{
 			// Counts down from the remaining seconds read in Show; once elapsed time passes it the
 			// offer button is hidden.
-			if(timer - fuck < 0)
+			if(timer - elapsed < 0)
 			{
 				btSpecial.SetActiveRecursively(false);
 			}
 			else
 			{
-				fuck+=Time.deltaTime;
-				lbTimer.text = SpecialUI.GetTimeText(timer-(int)fuck);
+				elapsed+=Time.deltaTime;
+				lbTimer.text = SpecialUI.GetTimeText(timer-(int)elapsed);
 			}
 			
 		}

@@ -23,7 +23,7 @@ public class SpecialUI : AbsUI
 	public UILabel lbTimer;
 	int timer;
 	bool showed;
-	float fuck;
+	float elapsed;
 	
 	void Start ()
 	{
@@ -37,7 +37,7 @@ public class SpecialUI : AbsUI
 
 		timer = (int)Singleton<ConfigData>.Instance.GetSpecialLeftTime();
 		showed = true;
-		fuck = 0;
+		elapsed = 0;
 		
 		for(int i = 0 ; i < idArray.Length; i++)
 		{
@@ -63,7 +63,7 @@ public class SpecialUI : AbsUI
 	{
 		if(showed)
 		{
-			if(timer - fuck < 0)
+			if(timer - elapsed < 0)
 			{
 				// Backs out only when this screen is on top of the UI stack, so other screens
 				// aren't popped.
@@ -74,8 +74,8 @@ public class SpecialUI : AbsUI
 			}
 			else
 			{
-				fuck+=Time.deltaTime;
-				lbTimer.text = Pref + GetTimeText(timer-(int)fuck);
+				elapsed+=Time.deltaTime;
+				lbTimer.text = Pref + GetTimeText(timer-(int)elapsed);
 			}
 		}
 	}

@@ -29,9 +29,9 @@ namespace jalriNor.Cs.Delegates
 			PropertyInfo propertyInfo = t.GetType().GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
 			if(propertyInfo != null) {
 				
-				var v1 = propertyInfo.GetValue(t, null);
-				if(v1 != null && v1 is EventHandlerList) {
-					EventHandlerList list = (EventHandlerList) v1;
+				var events = propertyInfo.GetValue(t, null);
+				if(events != null && events is EventHandlerList) {
+					EventHandlerList list = (EventHandlerList) events;
 					
 					// The event's key is looked up as a static non-public field named exactly like
 					// eventName.
