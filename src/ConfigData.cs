@@ -85,13 +85,11 @@ public class ConfigData : Singleton<ConfigData>
 	}
 
 	public long GetNowSecond() {
-		long ltTimes = (long)System.DateTime.Now.Subtract(System.DateTime.Parse("1970-1-1")).TotalSeconds;
-		return ltTimes;
+		return (long)System.DateTime.Now.Subtract(System.DateTime.Parse("1970-1-1")).TotalSeconds;
 	}
 
 	private long GetNowMiliSecond() {
-		long ltTimes = (long)System.DateTime.Now.Subtract(System.DateTime.Parse("1970-1-1")).TotalMilliseconds;
-		return ltTimes;
+		return (long)System.DateTime.Now.Subtract(System.DateTime.Parse("1970-1-1")).TotalMilliseconds;
 	}
 
 	internal ItemShop GetItemById(string id)

@@ -473,7 +473,7 @@ public class GameContext : jalriNor.Cs.Singleton<GameContext> {
 			res = method(key);
 			return res;
 		} else if (ContainsKey<float>(key)) {
-			method = (k) => (float) GetKv<float>(k);
+			method = (k) => GetKv<float>(k);
 			methodDict[key] = method;
 			res = method(key);
 			return res;

@@ -337,7 +337,7 @@ public class GameUI : MonoBehaviour
     {
         // timeScale is global and survives scene loads, so it is reset before leaving.
         Time.timeScale = 1;
-        Loading.Load(3);
+        Loading.Load(Loading.GOTO_MAIN);
         UIManager.BackFromLevel = AbsGame.Instance is LevelGame;
         UIManager.BackFromPlay = AbsGame.Instance is Game;
     }

@@ -86,10 +86,9 @@ public class SpecialUI : AbsUI
 	/// </summary>
 	public static string GetTimeText(int timer)
 	{
-		int tt = timer;
-		int second = tt % 60;
-		int minute = (tt/60) % 60;
-		int hour = tt /3600;
+		int second = timer % 60;
+		int minute = (timer/60) % 60;
+		int hour = timer /3600;
 	
 		return (hour > 9 ? ""+ hour : "0" + hour)  + ":" + (minute > 9 ? ""+ minute : "0" + minute ) +":" + (second > 9 ? ""+ second : "0" + second );
 		

@@ -61,7 +61,7 @@ public class UIManager : MonoBehaviour
 		uistack = new Stack<AbsUI>();
 		// Every change to the "coins" key rewrites all registered coin labels, so purchases and
 		// rewards need no explicit refresh.
-		GameContext.Instance.RegisterKvListener<int>("coins", OnCoinsChanged);
+		GameContext.Instance.RegisterKvListener<int>(GameContext.COINS, OnCoinsChanged);
 
 		// A value shorter than 4 characters is treated as never set, so the first-run timestamp is
 		// written once and kept afterwards.
@@ -338,7 +338,7 @@ public class UIManager : MonoBehaviour
 				playAudio = false;
 				break;
 			case "Btn_Special_Buy":
-				DoodlePlatform.Purchase(6);
+				DoodlePlatform.Purchase(DoodleListener.Special_Index);
 				break;
 			case "Btn_Rate":
 				Back();
@@ -524,7 +524,7 @@ public class UIManager : MonoBehaviour
 	{
 		UIActionHandler.Instance.onHandleAction -= OnHandleAction;
 		UnityHandler.Instance.onHandle -= OnHandle;
-		GameContext.Instance.UnregisterKvListener<int>("coins", OnCoinsChanged);
+		GameContext.Instance.UnregisterKvListener<int>(GameContext.COINS, OnCoinsChanged);
 	}
 
 	private void OnCoinsChanged(string key, int oldValue, int newValue, object[] message)

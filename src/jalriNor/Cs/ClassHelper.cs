@@ -50,8 +50,7 @@ namespace jalriNor.Cs
 		}
 
 		public static FieldInfo[] GetFields<T>(T t) {
-			FieldInfo[] fieldInfos = t.GetType ().GetFields (BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-			return fieldInfos;
+			return t.GetType ().GetFields (BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 		}
 
 		/// <summary>
@@ -64,8 +63,7 @@ namespace jalriNor.Cs
 		}
 
 		public static PropertyInfo[] GetProperties<T>(T t) {
-			PropertyInfo[] properties = t.GetType ().GetProperties (BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-			return properties;
+			return t.GetType ().GetProperties (BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 		}
 
 		public static PropertyInfo[] GetProperties<T>() {
