@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The classic match (issue #4), played through the start by typed touches: the screen's centre
+/// The classic match, played through the start by typed touches: the screen's centre
 /// (240, 400) is the table's centre, a pixel is 0.0325 units and a lower paddle sits 0.8 above its
 /// finger (an upper one 0.8 below). Random is seeded, so every rally repeats.
 /// </summary>
@@ -53,7 +53,7 @@ public class MatchTests
 	/// <summary>n looks, one a frame.</summary>
 	static string Frames(int n) { return string.Concat(Enumerable.Repeat("wait 0.0333; look; ", n)); }
 
-	[Fact] // Job 1: the AI is beaten 2 : 0 by the same bank shot twice, then wins 2 : 0 against an open goal
+	[Fact] // the AI is beaten 2 : 0 by the same bank shot twice, then wins 2 : 0 against an open goal
 	public void AiMatchIsWonAndLostByTouches()
 	{
 		var play = new Play();
@@ -90,7 +90,7 @@ public class MatchTests
 		Assert.Equal("1600", play.Pref("coins"));
 	}
 
-	[Fact] // Job 2
+	[Fact]
 	public void TwoPlayersMoveTheirOwnPaddlesAndSeeWhoWon()
 	{
 		var play = new Play();
@@ -115,7 +115,7 @@ public class MatchTests
 		Assert.Equal("1000", play.Pref("coins"));
 	}
 
-	[Fact] // Job 3: the upper player scores down the middle
+	[Fact] // the upper player scores down the middle
 	public void GoalReplaysAtHalfSpeedUnlessSkippedOrOff()
 	{
 		string goal = "touch down 163 100 0; touch down 240 455 1; ";
@@ -139,7 +139,7 @@ public class MatchTests
 		Assert.Equal("0", off.Pref("playbackon"));
 	}
 
-	[Fact] // Job 4
+	[Fact]
 	public void InMatchButtonsAndEscapeControlTheMatch()
 	{
 		var play = new Play();
@@ -209,7 +209,7 @@ public class MatchTests
 	}
 }
 
-/// <summary>The match's lights (issue 4) and a pinned puck (issue 9.3), read off the engine's objects.</summary>
+/// <summary>The match's lights and a pinned puck, read off the engine's objects.</summary>
 [Collection("InProcess")]
 public class MatchInProcessTests : IDisposable
 {
@@ -234,7 +234,7 @@ public class MatchInProcessTests : IDisposable
 
 	static Color Glow(string wall) { return GameObject.Find("Scene_01_border(Clone)").transform.FindChild(wall + "/Glow").GetComponent<WallGlow>().GetGlowColor(); }
 
-	[Fact] // Job 4: a wall hit sounds and lights that wall in the difficulty's tint; a goal's light ends at rest
+	[Fact] // a wall hit sounds and lights that wall in the difficulty's tint; a goal's light ends at rest
 	public void WallHitGlowsInTheTintAndAGoalLightEndsAtRest()
 	{
 		AbsGame.builder = new AbsGame.GameBuilder(false, 2, 1);   // Medium against the AI
@@ -253,7 +253,7 @@ public class MatchInProcessTests : IDisposable
 
 	}
 
-	[Fact] // Rule (issue 9.3): a puck is never held between a paddle and a wall, not even by the AI pressing it into its corner
+	[Fact] // a puck is never held between a paddle and a wall, not even by the AI pressing it into its corner
 	public void PuckInTheAisCornerSqueezesOut()
 	{
 		AbsGame.builder = new AbsGame.GameBuilder(false, 0, 1);   // Rookie

@@ -9,7 +9,7 @@ using Microsoft.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The main menu (issue #3) played through the start, one test per job.</summary>
+/// <summary>The main menu played through the start, one test per feature.</summary>
 public class MenuTests
 {
 	/// <summary>A Play whose data starts with these PlayerPrefs ("i key 1", "s key text").</summary>
@@ -62,7 +62,7 @@ public class MenuTests
 
 	const string Match = "click LevelBtn_0; wait 2; click Btn_Pause; click Btn_5_Quit; wait 3; ";
 
-	[Fact] // Job 1
+	[Fact]
 	public void StartShowsLoadingThenMainWithCoinLabel()
 	{
 		var play = new Play();
@@ -80,7 +80,7 @@ public class MenuTests
 		Assert.Equal((firstRun - 100).ToString(), play.Pref("first_run_time"));
 	}
 
-	[Fact] // Job 2
+	[Fact]
 	public void MenuButtonsPushPanelsAndBackPopsThem()
 	{
 		string output = Run(new Play(), "wait 6; click MainBtn_0; look; key Escape; click MainBtn_1; look; click Btn_0_Back; "
@@ -93,7 +93,7 @@ public class MenuTests
 		Assert.Equal(1, Count(output, "[quit]"));
 	}
 
-	[Fact] // Job 3
+	[Fact]
 	public void DifficultiesShowLocksAndLoadGlow()
 	{
 		List<string> looks = Looks(Run(new Play(), "wait 6; click MainBtn_0; click LevelBtn_3; look; key Escape; click LevelBtn_0; look; wait 2; look"));
@@ -103,7 +103,7 @@ public class MenuTests
 		Assert.DoesNotContain("Lb_AllScore", looks[2]);
 	}
 
-	[Fact] // Job 4 (scrolling and colours: MenuInProcessTests)
+	[Fact] // scrolling and colours: MenuInProcessTests
 	public void LevelListLocksLaterCellsAndLoadsTest()
 	{
 		List<string> looks = Looks(Run(new Play(), "wait 6; click MainBtn_1; look; click Level_Cell_01; look; click Btn_Level_Intro; look; "
@@ -115,7 +115,7 @@ public class MenuTests
 		Assert.Contains("paddle Scene_01_handle_v10(Clone)", looks[4]);
 	}
 
-	[Fact] // Job 5
+	[Fact]
 	public void SkinsSelectPreviewAndBuyForTheNextMatch()
 	{
 		Play play = Seeded("i coins 2000");
@@ -132,7 +132,7 @@ public class MenuTests
 			new[] { "coins", "current_map", "current_paddle", "current_puck" }.Select(play.Pref));
 	}
 
-	[Fact] // Job 6 (the store's callback: MenuInProcessTests)
+	[Fact] // the store's callback: MenuInProcessTests
 	public void CoinShopListsPacksAndAsksTheStore()
 	{
 		string output = Run(new Play(), "wait 6; click Btn_4_Shop; click Coint_BUY_2; wait 2; look");
@@ -140,7 +140,7 @@ public class MenuTests
 		Assert.Equal(1, Count(output, "[activity] purchase(2)"));
 	}
 
-	[Fact] // Job 7: the countdown on the button and the panel, the store asked, hidden when it runs out
+	[Fact] // the countdown on the button and the panel, the store asked, hidden when it runs out
 	public void SpecialOfferCountsDownAndHides()
 	{
 		Play play = Seeded("s first_run_time " + (Now() - 24 * 3600 + 40));
@@ -155,7 +155,7 @@ public class MenuTests
 		Assert.Equal("0", play.Pref("coins"));
 	}
 
-	[Fact] // Job 7: back from a match once per run, past level 6, not over the daily panel
+	[Fact] // back from a match once per run, past level 6, not over the daily panel
 	public void SpecialOfferPopsUpOnceAfterAMatch()
 	{
 		const string start = "wait 6; click Btn_2_Daily; key Escape; click MainBtn_0; ";
@@ -165,7 +165,7 @@ public class MenuTests
 		Assert.EndsWith("panels: pnDifficulty\n", Looks(Run(Seeded("i max_pass_level 5"), start + Match + "look"))[0]);
 	}
 
-	[Fact] // Job 8
+	[Fact]
 	public void DailyRewardOncePerDayAndStreakGrowsNextDay()
 	{
 		var play = new Play();
@@ -189,7 +189,7 @@ public class MenuTests
 		Assert.DoesNotContain("BuyItem_paddle_01", looks[1]);
 	}
 
-	[Fact] // Job 9
+	[Fact]
 	public void SettingsFlipAndSurviveARestart()
 	{
 		var play = new Play();
@@ -212,7 +212,7 @@ public class MenuTests
 		Assert.Equal("1", play.Pref("partical"));
 	}
 
-	[Fact] // Job 12
+	[Fact]
 	public void AnalyticsEventsPrintWithTheirParameters()
 	{
 		string output = Run(new Play(), "wait 6; click Btn_1_Special; key Escape; click MainBtn_0; click LevelBtn_0; wait 1");
@@ -267,7 +267,7 @@ public class MenuInProcessTests : IDisposable
 
 	static void Native(string method, string value) { GameObject.Find("UnityHandler").SendMessage(method, value); }
 
-	[Fact] // Job 4: stars, locked colour, scroll to the last passed level, drag and swipe limits
+	[Fact] // stars, locked colour, scroll to the last passed level, drag and swipe limits
 	public void LevelListShowsStarsLocksAndScrolls()
 	{
 		List<jalriNor.Excel.LevelConfig> levels = ConfigData.Instance.GetLevelList();
@@ -294,7 +294,7 @@ public class MenuInProcessTests : IDisposable
 		Assert.Equal(-4.15f, cells.relativeOffset.y, 2); // eases back to the bottom
 	}
 
-	[Fact] // Jobs 6 and 7: the store's success callback for coin packs and the special offer
+	[Fact] // the store's success callback for coin packs and the special offer
 	public void PurchaseCallbacksCreditPacksAndTheOffer()
 	{
 		Do("click Btn_4_Shop; click Coint_BUY_0");
@@ -317,7 +317,7 @@ public class MenuInProcessTests : IDisposable
 		Assert.Equal(coins + 8000 + 5000 + 5000, GameContext.Instance.coins);
 	}
 
-	[Fact] // Job 10: more games, and the rate prompt after the first lost match; the menu shown again keeps one coin listener
+	[Fact] // more games, and the rate prompt after the first lost match; the menu shown again keeps one coin listener
 	public void MoreGamesAndRateAskTheActivity()
 	{
 		int coinListeners = GameContext.Instance.GetListeners<int>("coins").Count;
@@ -341,7 +341,7 @@ public class MenuInProcessTests : IDisposable
 		Assert.Equal(coinListeners, GameContext.Instance.GetListeners<int>("coins").Count);
 	}
 
-	[Fact] // Job 11
+	[Fact]
 	public void NativeMessagesMoveExitPanelReplayStampAndVideoIcon()
 	{
 		Do("key Escape");
