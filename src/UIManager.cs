@@ -554,8 +554,7 @@ public class UIManager : MonoBehaviour
 
 	internal void SpecialBuyed()
 	{
-		// Peek throws on an empty stack; here the main panel is expected to be pushed already.
-		if (uistack.Peek() == pnSpecial)
+		if (IsPeek(pnSpecial))
 		{
 			Back();
 		}
